@@ -1,0 +1,67 @@
+using UnityEngine;
+using UnityEngine.Serialization;
+using UnityEngine.UI;
+
+[AddComponentMenu("UI/Extensions/GUIWidgets/Effects/PolygonImage")]
+[RequireComponent(typeof(Image))]
+public class PolygonImage : BaseMeshEffect
+{
+    protected PolygonImage()
+    {
+    }
+
+    public override void ModifyMesh(VertexHelper vh)
+    {
+
+        var image = GetComponent<Image>();
+        if (image.type != Image.Type.Simple)
+        {
+            Debug.LogWarning("PolygonImage only support simple type image");
+            return;
+        }
+        var sprite = image.overrideSprite;
+        // A sprite with six triangle indices is a plain two-triangle quad, so the default quad
+        // mesh is kept.
+        if (sprite == null || sprite.triangles.Length == 6)
+            return;
+
+        if (vh.currentVertCount != 4)
+        {
+            Debug.LogWarning("PolygonImage origin image vert count is not 4!");
+            return;
+        }
+
+        var vertex = new UIVertex();
+        vh.PopulateUIVertex(ref vertex, 0);
+        Vector2 bottomLeft = vertex.position;
+        vh.PopulateUIVertex(ref vertex, 2);
+        Vector2 topRight = vertex.position;
+
+        // The quad is dropped so only the sprite's own outline geometry is emitted below.
+        vh.Clear();
+
+        int vertCount;
+
+        vertCount = sprite.vertices.Length;
+        var vertices = sprite.vertices;
+        float ppu = sprite.pixelsPerUnit;
+
+        var color = image.color;
+        var uv = sprite.uv;
+
+        for (int i = 0; i < vertCount; i++)
+        {
+            // Sprite vertices are in world units, so multiplying by pixelsPerUnit gives canvas
+            // pixels; 0.5 units at 100 ppu becomes 50.
+            vh.AddVert(new Vector2(vertices[i].x * ppu, vertices[i].y * ppu), color, uv[i]);
+        }
+
+        vertCount = sprite.triangles.Length;
+        var triangles = sprite.triangles;
+        for (int i = 0; i < vertCount; i = i + 3)
+        {
+            // Indices come in groups of three, one triangle each.
+            vh.AddTriangle(triangles[i], triangles[i + 1], triangles[i + 2]);
+        }
+    }
+}
