@@ -49,7 +49,7 @@ namespace LuaFramework
 		{
 			if (BitConverter.IsLittleEndian)
 			{
-				return (float)Converter.swapByteOrder((int)value);
+				return BitConverter.Int32BitsToSingle(Converter.swapByteOrder(BitConverter.SingleToInt32Bits(value)));
 			}
 			return value;
 		}

@@ -1,0 +1,74 @@
+// Stand-in for UnityEngine.Application and PlayerPrefs (Unity is not available here).
+using System.Collections.Generic;
+using System.IO;
+using System.Text.Json;
+
+namespace UnityEngine
+{
+    public enum RuntimePlatform { LinuxPlayer = 13, Android = 11, IPhonePlayer = 8 }
+
+    public static class Application
+    {
+        public static string persistentDataPath { get { return Folder("persistent"); } }
+        public static string temporaryCachePath { get { return Folder("cache"); } }
+        public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
+        public static bool isEditor { get { return false; } }
+        public static bool isPlaying { get { return true; } }
+        public static int targetFrameRate = -1;
+
+        static string Folder(string name)
+        {
+            string path = Path.Combine(Engine.DataFolder, name);
+            Directory.CreateDirectory(path);
+            return path;
+        }
+    }
+
+    // Kept in memory and saved as JSON under the persistent data folder.
+    public static class PlayerPrefs
+    {
+        static Dictionary<string, JsonElement> _values;
+
+        static string FilePath { get { return Path.Combine(Application.persistentDataPath, "PlayerPrefs.json"); } }
+
+        static Dictionary<string, JsonElement> Values
+        {
+            get
+            {
+                if (_values == null)
+                    _values = File.Exists(FilePath)
+                        ? JsonSerializer.Deserialize<Dictionary<string, JsonElement>>(File.ReadAllText(FilePath))
+                        : new Dictionary<string, JsonElement>();
+                return _values;
+            }
+        }
+
+        static void Set(string key, object value) { Values[key] = JsonSerializer.SerializeToElement(value); }
+
+        public static void SetInt(string key, int value) { Set(key, value); }
+        public static void SetFloat(string key, float value) { Set(key, value); }
+        public static void SetString(string key, string value) { Set(key, value); }
+
+        public static int GetInt(string key, int defaultValue = 0)
+        {
+            return Values.TryGetValue(key, out JsonElement e) && e.ValueKind == JsonValueKind.Number && e.TryGetInt32(out int v) ? v : defaultValue;
+        }
+
+        public static float GetFloat(string key, float defaultValue = 0f)
+        {
+            return Values.TryGetValue(key, out JsonElement e) && e.ValueKind == JsonValueKind.Number ? e.GetSingle() : defaultValue;
+        }
+
+        public static string GetString(string key, string defaultValue = "")
+        {
+            return Values.TryGetValue(key, out JsonElement e) && e.ValueKind == JsonValueKind.String ? e.GetString() : defaultValue;
+        }
+
+        public static bool HasKey(string key) { return Values.ContainsKey(key); }
+        public static void DeleteKey(string key) { Values.Remove(key); }
+        public static void DeleteAll() { Values.Clear(); }
+        public static void Save() { File.WriteAllText(FilePath, JsonSerializer.Serialize(Values)); }
+
+        internal static void Reset() { _values = null; }
+    }
+}

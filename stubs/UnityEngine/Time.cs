@@ -1,0 +1,36 @@
+// Stand-in for UnityEngine.Time and Debug (Unity is not available here).
+using System;
+using System.Diagnostics;
+
+namespace UnityEngine
+{
+    public static class Time
+    {
+        internal static readonly Stopwatch clock = Stopwatch.StartNew();
+
+        public static float deltaTime { get; internal set; }
+        public static float unscaledDeltaTime { get; internal set; }
+        public static float time { get; internal set; }
+        public static float unscaledTime { get; internal set; }
+        public static int frameCount { get; internal set; }
+        public static float timeScale = 1f;
+        public static float realtimeSinceStartup { get { return (float)clock.Elapsed.TotalSeconds; } }
+
+        internal static void Reset()
+        {
+            deltaTime = unscaledDeltaTime = time = unscaledTime = 0f;
+            frameCount = 0;
+            timeScale = 1f;
+        }
+    }
+
+    public static class Debug
+    {
+        public static void Log(object message) { Console.WriteLine(message); }
+        public static void LogFormat(string format, params object[] args) { Console.WriteLine(format, args); }
+        public static void LogWarning(object message) { Console.WriteLine("Warning: " + message); }
+        public static void LogError(object message) { Console.Error.WriteLine("Error: " + message); }
+        public static void LogErrorFormat(string format, params object[] args) { LogError(string.Format(format, args)); }
+        public static void LogException(Exception exception) { Console.Error.WriteLine("Exception: " + exception); }
+    }
+}
