@@ -1,0 +1,75 @@
+// Stand-in game server on 127.0.0.1 (ASP.NET Core), startable in-process by the tests and the example.
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using Microsoft.AspNetCore.Builder;
+using Microsoft.AspNetCore.Hosting;
+using Microsoft.AspNetCore.Http;
+using Microsoft.Extensions.Logging;
+
+namespace GameServer
+{
+    public sealed class GameServer : IAsyncDisposable
+    {
+        readonly WebApplication _app;
+
+        public ServerSettings Settings { get; private set; }
+        public ResourceFiles Resources { get; private set; }
+
+        // The base URL, ending with "/".
+        public string Url { get; private set; }
+        public string ResUrl { get { return Url + "res/"; } }
+
+        GameServer(WebApplication app, ServerSettings settings, ResourceFiles resources)
+        {
+            _app = app;
+            Settings = settings;
+            Resources = resources;
+        }
+
+        // Starts on the given port, or a free one with 0.
+        public static GameServer Start(int port = 0, string contentFolder = null)
+        {
+            contentFolder = contentFolder ?? Path.Combine(AppContext.BaseDirectory, "content");
+            WebApplicationBuilder builder = WebApplication.CreateBuilder();
+            builder.Logging.ClearProviders();
+            builder.WebHost.UseUrls("http://127.0.0.1:" + port);
+            WebApplication app = builder.Build();
+            GameServer server = new GameServer(app, ServerSettings.Load(contentFolder), new ResourceFiles(Path.Combine(contentFolder, "res")));
+
+            app.MapGet("/res/{file}", (string file) => server.ServeResource(file));
+            string files = Path.Combine(contentFolder, "files");
+            app.MapGet("/files/{*path}", (string path) =>
+            {
+                string full = Path.GetFullPath(Path.Combine(files, path));
+                return full.StartsWith(files) && File.Exists(full) ? Results.File(full, "application/octet-stream") : Results.NotFound();
+            });
+
+            app.StartAsync().GetAwaiter().GetResult();
+            server.Url = app.Urls.First().TrimEnd('/') + "/";
+            return server;
+        }
+
+        // The manifest bundle and hash map are named "<prefix>_<platform>_<resource version>".
+        IResult ServeResource(string file)
+        {
+            string stem = Path.GetFileNameWithoutExtension(file);
+            string ext = Path.GetExtension(file);
+            bool isManifest = stem.EndsWith("_" + Settings.ResourceVersion);
+            if (ext == ".unity3d")
+            {
+                byte[] bundle = isManifest ? Resources.ManifestBundle : Resources.GetBundle(stem);
+                return bundle == null ? Results.NotFound() : Results.Bytes(bundle, "application/octet-stream");
+            }
+            if (ext == ".txt" && isManifest) return Results.Text(Resources.HashMap);
+            return Results.NotFound();
+        }
+
+        public async ValueTask DisposeAsync()
+        {
+            await _app.StopAsync();
+            await _app.DisposeAsync();
+        }
+    }
+}
