@@ -1,3 +1,4 @@
+using LuaFramework;
 public class JZLuaWrap
 {
     public static void Register(LuaInterface.LuaState L)

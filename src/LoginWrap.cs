@@ -59,7 +59,7 @@ public class LoginWrap {
         // Init failure shows an alert instead of raising an event, because there is no init-fail
         // event.
         LuaFramework.GameManager gameManager = AppFacade.Instance.GetManager<LuaFramework.GameManager>(ManagerName.Game);
-        gameManager.ShowAlert(error, false);
+        gameManager.ShowAlert(error, false, null);
     }
 
     [NoToLua]

@@ -1,4 +1,5 @@
 using UnityEngine;
+using LuaFramework;
 using UnityEngine.Networking;
 using UnityEngine.SceneManagement;
 using System;

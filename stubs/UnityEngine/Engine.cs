@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using System.Threading;
+using UnityEngine.SceneManagement;
 
 namespace UnityEngine
 {
@@ -17,6 +18,8 @@ namespace UnityEngine
         static readonly List<KeyValuePair<Object, float>> _pendingDestroy = new List<KeyValuePair<Object, float>>();
         static readonly ConcurrentQueue<Action> _mainThreadQueue = new ConcurrentQueue<Action>();
         static readonly Dictionary<(Type, string), MethodInfo> _messages = new Dictionary<(Type, string), MethodInfo>();
+        static readonly Dictionary<string, Action> _scenes = new Dictionary<string, Action>();
+        internal static readonly List<KeyValuePair<AsyncOperation, Action>> pendingScenes = new List<KeyValuePair<AsyncOperation, Action>>();
         static bool _inFrame;
         static string _dataFolder;
 
@@ -50,6 +53,14 @@ namespace UnityEngine
                 Time.frameCount++;
 
                 while (_mainThreadQueue.TryDequeue(out Action action)) Guard(action);
+                foreach (KeyValuePair<AsyncOperation, Action> p in pendingScenes.ToArray())
+                {
+                    if (!p.Key.allowSceneActivation) { p.Key.progress = 0.9f; continue; }
+                    pendingScenes.Remove(p);
+                    Guard(p.Value);
+                    p.Key.progress = 1f;
+                    p.Key.isDone = true;
+                }
 
                 foreach (MonoBehaviour mb in _behaviours.ToArray())
                     if (Runs(mb) && !mb.started) { mb.started = true; RunStart(mb); }
@@ -80,6 +91,25 @@ namespace UnityEngine
             return true;
         }
 
+        // The host's builder of a scene: it creates the objects the scene holds.
+        public static void RegisterScene(string name, Action builder) { _scenes[name] = builder; }
+
+        internal static bool HasScene(string name) { return _scenes.ContainsKey(name); }
+
+        // A single load destroys every root object not kept by DontDestroyOnLoad, then builds the scene.
+        internal static void LoadScene(string name, LoadSceneMode mode)
+        {
+            if (!_scenes.TryGetValue(name, out Action builder))
+            {
+                Debug.LogError("Scene '" + name + "' couldn't be loaded because it has not been added to the build settings");
+                return;
+            }
+            if (mode == LoadSceneMode.Single)
+                foreach (GameObject go in objects.ToArray())
+                    if (go && go.transform.parent == null && !go.keptOnLoad) DestroyNow(go);
+            builder();
+        }
+
         // The host pausing or resuming the application.
         public static void Pause(bool paused)
         {
@@ -95,6 +125,8 @@ namespace UnityEngine
             _behaviours.Clear();
             _coroutines.Clear();
             _pendingDestroy.Clear();
+            _scenes.Clear();
+            pendingScenes.Clear();
             while (_mainThreadQueue.TryDequeue(out _)) { }
             Time.Reset();
             PlayerPrefs.Reset();

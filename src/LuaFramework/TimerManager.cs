@@ -1,0 +1,16 @@
+namespace LuaFramework
+{
+    /// <summary>
+    /// Registered by the facade as "TimeManager"; the client calls none of its members.
+    /// </summary>
+    public class TimerManager : Manager
+    {
+    }
+
+    /// <summary>
+    /// Registered by the facade as "ObjectPoolManager"; the client calls none of its members.
+    /// </summary>
+    public class ObjectPoolManager : Manager
+    {
+    }
+}

@@ -1,0 +1,5 @@
+local helper = require "Logic.Helper"
+Game = {}
+function Game.ctor(...)
+    return helper.greet("Game"), select('#', ...)
+end
