@@ -11,6 +11,11 @@ public static class LuaBinder
         DownloadCacheWrap.Register(L);
         JZLuaWrap.Register(L);
         UIEnhancedMultiScrollIndexWrap.Register(L);
+        L.BeginModule("LuaFramework");
+        LuaFramework_GameManagerWrap.Register(L);
+        LuaFramework_NetworkManagerWrap.Register(L);
+        LuaFramework_NetworkPushManagerWrap.Register(L);
+        L.EndModule();
         L.BeginModule("UnityEngine");
         UnityEngine_CursorWrap.Register(L);
         UnityEngine_CursorModeWrap.Register(L);

@@ -1,3 +1,4 @@
+using LuaFramework;
 /// <summary>
 /// Lua binding for LuaFramework.GameManager. Every wrapper returns how many values it pushed onto
 /// the Lua stack, and turns any C# exception into a Lua error.

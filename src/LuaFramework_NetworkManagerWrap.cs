@@ -1,3 +1,4 @@
+using LuaFramework;
 public class LuaFramework_NetworkManagerWrap
 {
 	public static void Register(LuaInterface.LuaState L)

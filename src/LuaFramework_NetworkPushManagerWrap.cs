@@ -1,6 +1,7 @@
 using System;
 using LuaInterface;
 using UnityEngine;
+using LuaFramework;
 using UnityEngine.UI;
 using System.Collections.Generic;
 

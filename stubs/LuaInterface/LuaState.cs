@@ -125,6 +125,7 @@ return tolua
             // The default class of every object whose type has no registered class, and EventObject's.
             BeginModule(null);
             BeginClass(typeof(object), null, "object");
+            RegFunction("__tostring", ToLua.op_ToString);
             EndClass();
             BeginClass(typeof(EventObject), typeof(object), "EventObject");
             RegFunction("__add", EventAdd);

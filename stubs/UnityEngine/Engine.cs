@@ -120,7 +120,11 @@ namespace UnityEngine
         // Starts a clean world: every object destroyed, time, PlayerPrefs and the data folder cleared.
         public static void Reset(string dataFolder = null)
         {
-            foreach (GameObject go in objects.ToArray()) go.OnDestroyed();
+            foreach (GameObject go in objects.ToArray())
+            {
+                foreach (Component c in go.components) c.OnDestroyed();
+                go.OnDestroyed();
+            }
             objects.Clear();
             _behaviours.Clear();
             _coroutines.Clear();

@@ -53,5 +53,37 @@ namespace Game.Tests
             AppFacade.Instance.RemoveManager("LuaManager");
             Assert.Null(Util.CallMethod("Game", "ctor"));
         }
+    
+        [Fact]
+        public void JZLuaAndScene2LuaCallTheirLuaOnStartAndResViewOnDestroy()
+        {
+            ResourceManager res;
+            StartLua(out res);
+            GameObject shop = new GameObject("Shop");
+            shop.AddComponent<JZLua>().ctrlName = "Shop";
+            GameObject view = new GameObject("View");
+            view.AddComponent<Scene2Lua>().viewName = "ResView";
+            Frames(1);
+
+            Assert.Same(shop, Util.CallMethod("_ctrl", "Last")[0]);
+            Assert.Equal("open", Util.CallMethod("_view", "Calls")[0]);
+            UnityEngine.Object.Destroy(view);
+            Assert.Equal("open,destroy", Util.CallMethod("_view", "Calls")[0]);
+        }
+
+        [Fact]
+        public void TheFacadeAddsFindsAndRemovesManagersOnTheGameManagerObject()
+        {
+            GameObject host = new GameObject("GameManager");
+            TimerManager timer = AppFacade.Instance.AddManager<TimerManager>("TimeManager");
+            Assert.Same(host, timer.gameObject);
+            Assert.Same(timer, AppFacade.Instance.AddManager<TimerManager>("TimeManager"));
+            Assert.Same(timer, AppFacade.Instance.GetManager<TimerManager>("TimeManager"));
+            Assert.Null(AppFacade.Instance.GetManager<TimerManager>("ObjectPoolManager"));
+
+            AppFacade.Instance.RemoveManager("TimeManager");
+            Assert.True(timer == null);
+            Assert.Null(AppFacade.Instance.GetManager<TimerManager>("TimeManager"));
+        }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using LuaFramework;
 using UnityEngine;
 using Xunit;
 
@@ -14,6 +15,9 @@ namespace Game.Tests
         protected World()
         {
             Engine.Reset(Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N")));
+            // The project's own statics: the facade's registry and the settings.
+            AppFacade.Instance.ShutDown();
+            AppConst.Reset();
         }
 
         public virtual void Dispose() { Engine.Reset(); }
