@@ -16,16 +16,19 @@ namespace GameServer
 
         public ServerSettings Settings { get; private set; }
         public ResourceFiles Resources { get; private set; }
+        public GameSocket Socket { get; private set; }
 
         // The base URL, ending with "/".
         public string Url { get; private set; }
         public string ResUrl { get { return Url + "res/"; } }
+        public Uri GameUri { get { return new Uri(Url.Replace("http://", "ws://") + "game"); } }
 
         GameServer(WebApplication app, ServerSettings settings, ResourceFiles resources)
         {
             _app = app;
             Settings = settings;
             Resources = resources;
+            Socket = new GameSocket();
         }
 
         // Starts on the given port, or a free one with 0.
@@ -38,6 +41,18 @@ namespace GameServer
             WebApplication app = builder.Build();
             GameServer server = new GameServer(app, ServerSettings.Load(contentFolder), new ResourceFiles(Path.Combine(contentFolder, "res")));
 
+            app.UseWebSockets();
+            app.Map("/game", async (HttpContext context) =>
+            {
+                if (!context.WebSockets.IsWebSocketRequest) { context.Response.StatusCode = 400; return; }
+                await server.Socket.Serve(await context.WebSockets.AcceptWebSocketAsync());
+            });
+            app.MapPost("/push", async (HttpRequest request) =>
+            {
+                await server.Socket.Push(await new StreamReader(request.Body).ReadToEndAsync());
+                return Results.Ok();
+            });
+            app.MapPost("/drop", () => { server.Socket.Drop(); return Results.Ok(); });
             app.MapGet("/res/{file}", (string file) => server.ServeResource(file));
             string files = Path.Combine(contentFolder, "files");
             app.MapGet("/files/{*path}", (string path) =>
@@ -68,6 +83,7 @@ namespace GameServer
 
         public async ValueTask DisposeAsync()
         {
+            Socket.Drop();
             await _app.StopAsync();
             await _app.DisposeAsync();
         }

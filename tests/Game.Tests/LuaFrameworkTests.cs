@@ -7,33 +7,9 @@ using Xunit;
 namespace Game.Tests
 {
     // The Lua bundle of these tests comes from test-content/res/lua.unity3d, served by the stand-in server.
-    public class LuaFrameworkTests : World
+    public class LuaFrameworkTests : ServerWorld
     {
-        readonly GameServer.GameServer _server = GameServer.GameServer.Start(0, Path.Combine(AppContext.BaseDirectory, "test-content"));
-
-        public override void Dispose()
-        {
-            _server.DisposeAsync().AsTask().GetAwaiter().GetResult();
-            base.Dispose();
-        }
-
-        // The managers as AppFacade registers them, with the Lua bundle loaded and the state set up.
-        LuaManager StartLua(out ResourceManager resMgr)
-        {
-            ResourceManager res = resMgr = AppFacade.Instance.AddManager<ResourceManager>("ResourceManager");
-            LuaManager lua = AppFacade.Instance.AddManager<LuaManager>("LuaManager");
-            bool? setup = null, loaded = null;
-            res.StartCoroutine(res.Setup("1", _server.ResUrl, "test_oth_1", (ok, error) => setup = ok));
-            Assert.True(Engine.RunUntil(() => setup.HasValue, 10f));
-            Assert.True(setup);
-            res.LoadBundle("lua.unity3d", true, (ok, error) => loaded = ok, null);
-            Assert.True(Engine.RunUntil(() => loaded.HasValue, 10f));
-            Assert.True(loaded);
-            lua.AddBundle(res.GetLoadedBundleInfo("lua.unity3d"));
-            lua.Setup();
-            return lua;
-        }
-
+        public LuaFrameworkTests() : base(true) { }
 
         [Fact]
         public void LuaScriptsRunFromTheBundleAndRequireReadsThroughTheLoader()
