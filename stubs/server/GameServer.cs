@@ -2,6 +2,8 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Collections.Concurrent;
+using System.Text;
 using System.Threading.Tasks;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Hosting;
@@ -12,11 +14,17 @@ namespace GameServer
 {
     public sealed class GameServer : IAsyncDisposable
     {
+        // The key GameManager.RemoteLog encrypts with.
+        const string RemoteLogKey = "REMOTE_LOG_KEY";
+
         readonly WebApplication _app;
 
         public ServerSettings Settings { get; private set; }
         public ResourceFiles Resources { get; private set; }
         public GameSocket Socket { get; private set; }
+
+        // The remote log lines received, decrypted.
+        public ConcurrentQueue<string> Logs { get; private set; } = new ConcurrentQueue<string>();
 
         // The base URL, ending with "/".
         public string Url { get; private set; }
@@ -50,6 +58,15 @@ namespace GameServer
             app.MapPost("/push", async (HttpRequest request) =>
             {
                 await server.Socket.Push(await new StreamReader(request.Body).ReadToEndAsync());
+                return Results.Ok();
+            });
+            app.MapPost("/log", async (HttpRequest request) =>
+            {
+                MemoryStream body = new MemoryStream();
+                await request.Body.CopyToAsync(body);
+                string text = Encoding.UTF8.GetString(RC4.Decrypt(Encoding.UTF8.GetBytes(RemoteLogKey), body.ToArray()));
+                Console.WriteLine("[remote log] " + text);
+                server.Logs.Enqueue(text);
                 return Results.Ok();
             });
             app.MapPost("/drop", () => { server.Socket.Drop(); return Results.Ok(); });
