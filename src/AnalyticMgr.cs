@@ -208,7 +208,7 @@ public class AnalyticMgr
 	}
 	public static void logExtraReward(string transactionID, string coinID, double coinNumber, string cause)
 	{
-		SNSDataSenseAnalysisCenter.onReward(string.Empty, coinID, coinNumber, cause);
+		SNSDataSenseAnalysisCenter.onReward(transactionID, coinID, coinNumber, cause);
 	}
     public static void logObtain(string item, int itemNumber, string cause)
 	{

@@ -10,6 +10,8 @@ public static class LuaBinder
         L.BeginModule(null);
         DownloadCacheWrap.Register(L);
         JZLuaWrap.Register(L);
+        LocalNotificationWrapWrap.Register(L);
+        PurchaseWrapWrap.Register(L);
         UIEnhancedMultiScrollIndexWrap.Register(L);
         L.BeginModule("LuaFramework");
         LuaFramework_GameManagerWrap.Register(L);

@@ -63,11 +63,11 @@ public class PurchaseWrap
     }
 
     public delegate void _ConfirmPay(string serverID,string roleID,string orderID,string receipt);
-    public static event _ConfirmPay confirmPay;
+    public static _ConfirmPay confirmPay;
     public delegate void _FailPay(string failureReason);
-    public static event _FailPay failPay;
+    public static _FailPay failPay;
     public delegate void _InitPurchaseCallBack();
-    public static event _InitPurchaseCallBack initPurchaseCallback;
+    public static _InitPurchaseCallBack initPurchaseCallback;
 
 #region call back
 
