@@ -1,3 +1,4 @@
+using LuaFramework;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -23,6 +24,48 @@ namespace Example
             Child(button, "BtnText", typeof(RectTransform), typeof(Text)).GetComponent<Text>().text = "OK";
             Child(gui, "LoadingIndicator", typeof(RectTransform), typeof(Image));
             return gui;
+        }
+    
+        // The alert texts that the real scene sets in the inspector.
+        public static Main.LocalizedMessageSetting Japanese()
+        {
+            return new Main.LocalizedMessageSetting
+            {
+                loadRouterErrorMessage = "サーバーに接続できませんでした。",
+                resourceManagerSetupFailMessage = "リソースの準備に失敗しました。",
+                luaManagerSetupFailMessage = "ゲームデータの読み込みに失敗しました。",
+                clientVersionFailMessage = "新しいバージョンがあります。更新してください。",
+            };
+        }
+
+        public static Main.LocalizedMessageSetting TraditionalChinese()
+        {
+            return new Main.LocalizedMessageSetting
+            {
+                loadRouterErrorMessage = "無法連線到伺服器。",
+                resourceManagerSetupFailMessage = "資源準備失敗。",
+                luaManagerSetupFailMessage = "遊戲資料讀取失敗。",
+                clientVersionFailMessage = "有新版本，請更新。",
+            };
+        }
+
+        // The first scene, "main": the GameManager host, the common GUI, the splash (one blank
+        // placeholder image) and Main, which runs the boot.
+        public static Main MainScene()
+        {
+            new GameObject("GameManager");
+            CommonGUI();
+            GameObject splashRoot = new GameObject("SplashScreen", typeof(RectTransform));
+            GameObject image = Child(splashRoot, "Logo", typeof(RectTransform), typeof(Image), typeof(Button));
+            SplashScreen splash = splashRoot.AddComponent<SplashScreen>();
+            splash.splashImages = new[] { image.GetComponent<Image>() };
+            splashRoot.SetActive(false);
+
+            Main main = new GameObject("Main").AddComponent<Main>();
+            main.splashScreen = splash;
+            main.japaneseLanguage = Japanese();
+            main.traditionalChineseLanguage = TraditionalChinese();
+            return main;
         }
     }
 }

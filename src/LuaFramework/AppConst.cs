@@ -5,6 +5,11 @@ namespace LuaFramework
     /// </summary>
     public static class AppConst
     {
+        /// <summary>
+        /// The router the boot asks first; Reset leaves it alone.
+        /// </summary>
+        public static string RouterUrl = "https://router.hime2.rennotra.com/";
+
         public static int ResourceVersion;
         public static string AppLanguage;
         public static string ClientVersion;

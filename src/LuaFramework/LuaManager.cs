@@ -37,11 +37,12 @@ namespace LuaFramework
         }
 
         /// <summary>
-        /// Calls a global Lua function ("module.func"); null when it does not exist.
+        /// Calls a global Lua function ("module.func"); null when it does not exist or the state
+        /// is not set up.
         /// </summary>
         public object[] CallFunction(string funcName, params object[] args)
         {
-            LuaFunction func = lua.GetFunction(funcName);
+            LuaFunction func = lua == null ? null : lua.GetFunction(funcName);
             if (func == null)
             {
                 return null;

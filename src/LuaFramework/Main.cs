@@ -328,7 +328,7 @@ namespace LuaFramework
         public string GetRouterUrl()
         {
             string clientVersion = LoginWrap.GetClientVersion();
-            string routerUrl = "https://router.hime2.rennotra.com/";
+            string routerUrl = AppConst.RouterUrl;
             routerUrl = string.Format("{0}?v={1}", routerUrl, clientVersion);
             return routerUrl;
         }
@@ -407,7 +407,7 @@ namespace LuaFramework
         public void testRecipt()
         {
             Debug.Log("1111");
-            PlayerPrefs.SetString("apple_receipt", string.Empty);
+            PlayerPrefs.SetString("google_reiceipt", string.Empty);
             PurchaseWrap.pushReceiptInfo(new PurchaseWrap.ReceiptInfo("a|a|xx|1"));
             PurchaseWrap.pushReceiptInfo(new PurchaseWrap.ReceiptInfo("a|a|xx|2"));
             PurchaseWrap.pushReceiptInfo(new PurchaseWrap.ReceiptInfo("a|a|xx|3"));

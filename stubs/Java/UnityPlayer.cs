@@ -55,11 +55,14 @@ namespace JavaStandIns
 
         static string Msg(string text) { return "{\"msg\":\"" + text.Replace("\"", "\\\"") + "\"}"; }
 
+        Task _answers = Task.CompletedTask;
+
+        // The answers go out one after another on another thread, as from the Java side.
         void Answer(string method, params object[] args)
         {
             AndroidJavaProxy listener = _listener;
             if (listener == null) return;
-            Task.Run(() => listener.Invoke(method, args));
+            lock (this) _answers = _answers.ContinueWith(t => listener.Invoke(method, args));
         }
     }
 }

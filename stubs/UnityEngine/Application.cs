@@ -19,6 +19,11 @@ namespace UnityEngine
         public static bool isPlaying { get { return true; } }
         public static int targetFrameRate = -1;
 
+        // The URLs the game asked the device to open, in order.
+        public static readonly List<string> openedURLs = new List<string>();
+
+        public static void OpenURL(string url) { openedURLs.Add(url); Debug.Log("OpenURL " + url); }
+
         public delegate void AdvertisingIdentifierCallback(string advertisingId, bool trackingEnabled, string errorMsg);
 
         // A device without an advertising id: the all-zero id, tracking off, on the next frame.

@@ -1,4 +1,6 @@
 // Stand-in for UnityEngine's device classes (Screen, Input, audio): plain, they keep state.
+using System.Collections.Generic;
+
 namespace UnityEngine
 {
     public struct Resolution
@@ -18,9 +20,23 @@ namespace UnityEngine
         }
     }
 
+    public enum KeyCode { None = 0, Escape = 27 }
+
     public static class Input
     {
         public static bool multiTouchEnabled = true;
+        internal static readonly HashSet<KeyCode> keysUp = new HashSet<KeyCode>();
+
+        // True in the frame after the host released the key (Engine.ReleaseKey).
+        public static bool GetKeyUp(KeyCode key) { return keysUp.Contains(key); }
+    }
+
+    public enum TextureFormat { DXT1 = 10, PVRTC_RGB2 = 30, ETC_RGB4 = 34, ATC_RGB4 = 35, ETC2_RGB = 45, ASTC_RGB_4x4 = 48 }
+
+    // A desktop device: of the compressed texture formats it has DXT only.
+    public static class SystemInfo
+    {
+        public static bool SupportsTextureFormat(TextureFormat format) { return format == TextureFormat.DXT1; }
     }
 
     public class AudioSource : Behaviour

@@ -74,6 +74,7 @@ namespace UnityEngine
             finally
             {
                 _inFrame = false;
+                Input.keysUp.Clear();
             }
             FlushDestroy();
         }
@@ -110,6 +111,9 @@ namespace UnityEngine
             builder();
         }
 
+        // The host releasing a key: Input.GetKeyUp sees it during the next frame.
+        public static void ReleaseKey(KeyCode key) { Post(() => Input.keysUp.Add(key)); }
+
         // The host pausing or resuming the application.
         public static void Pause(bool paused)
         {
@@ -134,6 +138,7 @@ namespace UnityEngine
             while (_mainThreadQueue.TryDequeue(out _)) { }
             Time.Reset();
             PlayerPrefs.Reset();
+            Application.openedURLs.Clear();
             if (_dataFolder != null && Directory.Exists(_dataFolder)) Directory.Delete(_dataFolder, true);
             _dataFolder = dataFolder;
             OnReset?.Invoke();

@@ -49,6 +49,7 @@ namespace GameServer
             WebApplication app = builder.Build();
             GameServer server = new GameServer(app, ServerSettings.Load(contentFolder), new ResourceFiles(Path.Combine(contentFolder, "res")));
 
+            app.MapGet("/", () => server.Router());
             app.UseWebSockets();
             app.Map("/game", async (HttpContext context) =>
             {
@@ -83,6 +84,27 @@ namespace GameServer
             return server;
         }
 
+        // The router JSON that Main.LoadRouter reads, built from this server's URL and settings.
+        IResult Router()
+        {
+            ServerSettings s = Settings;
+            if (s.RouterStatus != 200) return Results.StatusCode(s.RouterStatus);
+            if (s.RouterBody != null) return Results.Text(s.RouterBody, "application/json");
+            return Results.Json(new
+            {
+                data = new
+                {
+                    message = s.Message,
+                    force_update = new { update = s.ForceUpdate, version = s.ClientVersion, update_url = s.UpdateUrl },
+                    url = Url,
+                    resource_url = Url + s.ResourcePath,
+                    resource_version = s.ResourceVersion,
+                    language = s.Language,
+                    logs_url = Url + "log",
+                },
+            });
+        }
+
         // The manifest bundle and hash map are named "<prefix>_<platform>_<resource version>".
         IResult ServeResource(string file)
         {
@@ -92,6 +114,7 @@ namespace GameServer
             if (ext == ".unity3d")
             {
                 byte[] bundle = isManifest ? Resources.ManifestBundle : Resources.GetBundle(stem);
+                if (!isManifest && Array.Exists(Settings.BrokenBundles, b => Resources.HashNameOf(b) == stem)) bundle = null;
                 return bundle == null ? Results.NotFound() : Results.Bytes(bundle, "application/octet-stream");
             }
             if (ext == ".txt" && isManifest) return Results.Text(Resources.HashMap);

@@ -18,6 +18,7 @@ namespace GameServer
         static readonly DateTimeOffset FixedTime = new DateTimeOffset(2020, 1, 1, 0, 0, 0, TimeSpan.Zero);
 
         readonly Dictionary<string, byte[]> _bundlesByHashName = new Dictionary<string, byte[]>();
+        readonly Dictionary<string, string> _hashNames = new Dictionary<string, string>();
 
         public byte[] ManifestBundle { get; private set; }
         public string HashMap { get; private set; }
@@ -44,6 +45,7 @@ namespace GameServer
                     .Select(f => (Path.GetRelativePath(folder, f).Replace('\\', '/'), File.ReadAllBytes(f))));
                 string hash = Convert.ToHexString(MD5.HashData(bundle)).ToLowerInvariant();
                 _bundlesByHashName[hash] = bundle;
+                _hashNames[name] = hash;
                 string deps;
                 dependencies.TryGetValue(name, out deps);
                 manifest.Append(name).Append('|').Append(hash).Append('|').Append(deps).Append('|').Append(name.EndsWith(BundleExtName) ? "0" : "1").Append('\n');
@@ -51,6 +53,12 @@ namespace GameServer
             }
             ManifestBundle = Zip(new[] { ("AssetBundleManifest", Encoding.UTF8.GetBytes(manifest.ToString())) });
             HashMap = hashMap.ToString();
+        }
+
+        public string HashNameOf(string bundleName)
+        {
+            string hash;
+            return _hashNames.TryGetValue(bundleName, out hash) ? hash : null;
         }
 
         public byte[] GetBundle(string hashName)

@@ -20,3 +20,11 @@ namespace UnityEngine.UI
         public Font font { get; set; }
     }
 }
+
+namespace UnityEngine.UI
+{
+    public class Slider : Selectable
+    {
+        public float value { get; set; }
+    }
+}
