@@ -96,7 +96,7 @@ namespace PP
             Vector3 oriPos = _node.GetScaledPos(_node.Position);
             // In world simulation the emitter's client position is added so the spline starts
             // where the particle is in the world.
-            if (_node.Layer.SimulationSpace == PPSimulationSpace.World)
+            if (_node.Layer.SimulationSpace == PPLayer.ESimulatioSpace.World)
             {
                 oriPos = _node.GetScaledPos(_node.Position + _node.Emitter.ClientPos);
             }

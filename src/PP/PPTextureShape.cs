@@ -148,7 +148,7 @@ namespace PP
 
 			if (index > EmitPoints.Count - 1)
 			{
-				index %= EmitPoints.Count - 1;
+				index %= EmitPoints.Count;
 			}
 
 			EmitPoint ep = EmitPoints[index];
