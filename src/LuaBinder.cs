@@ -9,10 +9,16 @@ public static class LuaBinder
     {
         L.BeginModule(null);
         DownloadCacheWrap.Register(L);
+        EventTriggerAdapterWrap.Register(L);
+        EventTriggerListenerWrap.Register(L);
+        ImageEmotionWrap.Register(L);
         JZLuaWrap.Register(L);
         LocalNotificationWrapWrap.Register(L);
         PurchaseWrapWrap.Register(L);
         UIEnhancedMultiScrollIndexWrap.Register(L);
+        UIMultiScrollerWrap.Register(L);
+        UIScrollIndexWrap.Register(L);
+        UIScrollerWrap.Register(L);
         L.BeginModule("LuaFramework");
         LuaFramework_GameManagerWrap.Register(L);
         LuaFramework_NetworkManagerWrap.Register(L);
@@ -31,6 +37,11 @@ public static class LuaBinder
         System_Net_NetworkInformation_NetworkInterfaceWrap.Register(L);
         L.EndModule();
         L.EndModule();
+        L.EndModule();
+        L.BeginModule("uTools");
+        uTools_uTween_floatWrap.Register(L);
+        uTools_uTween_UnityEngine_Vector3Wrap.Register(L);
+        uTools_uTween_UnityEngine_ColorWrap.Register(L);
         L.EndModule();
         L.EndModule();
     }

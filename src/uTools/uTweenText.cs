@@ -22,7 +22,7 @@ namespace uTools{
 		protected override void OnUpdate (float value, bool isFinished) { 
             // Rounded as a double to digits decimal places, so 2.456 with digits 2 shows 2.46.
             // Math.Round throws when digits is outside 0 to 15. ToString uses the current culture.
-            cacheText.text  = Math.Round(value,digits).ToString();
+            cacheText.text  = Math.Round(from + value * (to - from),digits).ToString();
 		}  
 		
 

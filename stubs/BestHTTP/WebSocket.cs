@@ -56,7 +56,8 @@ namespace BestHTTP.WebSocket
     {
         readonly Uri _uri;
         ClientWebSocket _socket;
-        readonly SemaphoreSlim _sendLock = new SemaphoreSlim(1, 1);
+        readonly object _sendLock = new object();
+        Task _sending = Task.CompletedTask;
         volatile bool _open;
         bool _closing;
 
@@ -142,16 +143,16 @@ namespace BestHTTP.WebSocket
             }
         }
 
+        // Frames go out one after another in the order they were sent.
         public void Send(byte[] data)
         {
             ClientWebSocket socket = _socket;
-            Task.Run(async () =>
-            {
-                await _sendLock.WaitAsync();
-                try { await socket.SendAsync(new ArraySegment<byte>(data), WebSocketMessageType.Binary, true, CancellationToken.None); }
-                catch (Exception e) { Engine.Post(() => { if (OnError != null) OnError(this, e); }); }
-                finally { _sendLock.Release(); }
-            });
+            lock (_sendLock)
+                _sending = _sending.ContinueWith(previous =>
+                {
+                    try { socket.SendAsync(new ArraySegment<byte>(data), WebSocketMessageType.Binary, true, CancellationToken.None).Wait(); }
+                    catch (Exception e) { Engine.Post(() => { if (OnError != null) OnError(this, e); }); }
+                });
         }
 
         public void Close()

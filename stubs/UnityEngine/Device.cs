@@ -29,6 +29,12 @@ namespace UnityEngine
 
         // True in the frame after the host released the key (Engine.ReleaseKey).
         public static bool GetKeyUp(KeyCode key) { return keysUp.Contains(key); }
+
+        public static Vector3 mousePosition { get { return InputState.mousePosition; } }
+        public static bool GetMouseButton(int button) { return button == 0 && InputState.mouseHeld; }
+        public static bool GetMouseButtonDown(int button) { return button == 0 && InputState.mouseHeld && !InputState.mouseHeldLastFrame; }
+        public static int touchCount { get { return InputState.touches.Count; } }
+        public static Touch GetTouch(int index) { return InputState.touches[index]; }
     }
 
     public enum TextureFormat { DXT1 = 10, PVRTC_RGB2 = 30, ETC_RGB4 = 34, ATC_RGB4 = 35, ETC2_RGB = 45, ASTC_RGB_4x4 = 48 }
@@ -68,5 +74,25 @@ namespace UnityEngine
     public static class AudioListener
     {
         public static float volume = 1f;
+    }
+}
+
+namespace UnityEngine
+{
+    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+
+    public struct Touch
+    {
+        public int fingerId;
+        public Vector2 position;
+        public TouchPhase phase;
+    }
+
+    // The pointer the host moves (Engine.SetMouse, Engine.Touch); read by the game through Input.
+    public static class InputState
+    {
+        internal static Vector3 mousePosition;
+        internal static bool mouseHeld, mouseHeldLastFrame;
+        internal static readonly System.Collections.Generic.List<Touch> touches = new System.Collections.Generic.List<Touch>();
     }
 }

@@ -75,6 +75,8 @@ namespace UnityEngine
             {
                 _inFrame = false;
                 Input.keysUp.Clear();
+                InputState.touches.Clear();
+                InputState.mouseHeldLastFrame = InputState.mouseHeld;
             }
             FlushDestroy();
         }
@@ -113,6 +115,19 @@ namespace UnityEngine
 
         // The host releasing a key: Input.GetKeyUp sees it during the next frame.
         public static void ReleaseKey(KeyCode key) { Post(() => Input.keysUp.Add(key)); }
+
+        // The host moving the mouse and holding or releasing its button.
+        public static void SetMouse(Vector3 position, bool held)
+        {
+            InputState.mousePosition = position;
+            InputState.mouseHeld = held;
+        }
+
+        // A finger touching the screen: Input sees the touch began during the next frame.
+        public static void Touch(Vector2 position)
+        {
+            Post(() => InputState.touches.Add(new Touch { position = position, phase = TouchPhase.Began }));
+        }
 
         // The host pausing or resuming the application.
         public static void Pause(bool paused)

@@ -95,6 +95,47 @@ namespace UnityEngine
             return list.ToArray();
         }
 
+        public Component[] GetComponentsInChildren(Type type, bool includeInactive = false)
+        {
+            return Array.FindAll(GetComponentsInChildren<Component>(includeInactive), c => type.IsInstanceOfType(c));
+        }
+
+        public T GetComponentInParent<T>()
+        {
+            for (Transform t = transform; t != null; t = t.parent)
+            {
+                T found = t.gameObject.GetComponent<T>();
+                if (found != null) return found;
+            }
+            return default(T);
+        }
+
+        // A copy of this object and its children with copies of their components' fields; the
+        // copies wake once the whole hierarchy is built.
+        internal GameObject Clone(Transform parent)
+        {
+            GameObject copy = new GameObject(parent == null ? name + "(Clone)" : name, transform.GetType());
+            copy._activeSelf = false;
+            copy.transform.CopyPose(transform);
+            copy.transform.SetParent(parent, false);
+            foreach (Component c in components)
+            {
+                if (c is Transform) continue;
+                Component clone = (Component)Activator.CreateInstance(c.GetType());
+                clone.gameObject = copy;
+                for (Type t = c.GetType(); t != typeof(Component) && t != null; t = t.BaseType)
+                    foreach (System.Reflection.FieldInfo f in t.GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly))
+                        if (f.DeclaringType != typeof(Object) && f.Name != "awoken" && f.Name != "started") f.SetValue(clone, f.GetValue(c));
+                copy.components.Add(clone);
+                Engine.ComponentAdded(clone);
+            }
+            foreach (Transform child in transform.children.ToArray()) child.gameObject.Clone(copy.transform);
+            copy.tag = tag;
+            copy.layer = layer;
+            if (parent != null) copy._activeSelf = _activeSelf;
+            return copy;
+        }
+
         static void Collect<T>(GameObject go, List<T> list, bool includeInactive)
         {
             if (!includeInactive && !go.activeInHierarchy) return;

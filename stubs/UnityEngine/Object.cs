@@ -30,6 +30,21 @@ namespace UnityEngine
 
         public static void Destroy(Object obj, float t = 0f) { Engine.Destroy(obj, t); }
 
+        // A copy of a game object (with its children), or of a component's game object.
+        public static T Instantiate<T>(T original) where T : Object
+        {
+            if (original is GameObject go)
+            {
+                GameObject copy = go.Clone(null);
+                copy.SetActive(go.activeSelf);
+                return copy as T;
+            }
+            Component c = original as Component;
+            int index = c.gameObject.components.IndexOf(c);
+            GameObject clone = Instantiate(c.gameObject);
+            return clone.components[index] as T;
+        }
+
         public static void DontDestroyOnLoad(Object target)
         {
             GameObject go = target as GameObject ?? (target as Component)?.gameObject;

@@ -135,8 +135,24 @@ namespace UnityEngine
         }
     }
 
+    // An orthographic view, 100 screen pixels a world unit, centred on the screen.
     public class Camera : Behaviour
     {
+        const float PixelsPerUnit = 100f;
+
+        public Ray ScreenPointToRay(Vector3 position)
+        {
+            Vector3 origin = transform.position
+                + transform.right * ((position.x - Screen.width / 2f) / PixelsPerUnit)
+                + transform.up * ((position.y - Screen.height / 2f) / PixelsPerUnit);
+            return new Ray(origin, transform.forward);
+        }
+
+        public Vector3 ScreenToViewportPoint(Vector3 position)
+        {
+            return new Vector3(position.x / Screen.width, position.y / Screen.height, position.z);
+        }
+
         public static Camera main
         {
             get
@@ -154,10 +170,12 @@ namespace UnityEngine
 
     public class Material : Object
     {
-        public Shader shader { get; private set; }
+        public Shader shader { get; set; }
         public Texture mainTexture { get; private set; }
+        public Color color = Color.white;
 
         public Material(Shader shader) { this.shader = shader; }
+        public Material(Material source) { shader = source.shader; mainTexture = source.mainTexture; color = source.color; }
 
         public void SetTexture(string name, Texture value) { if (name == "_MainTex") mainTexture = value; }
     }
@@ -165,10 +183,75 @@ namespace UnityEngine
     public class Renderer : Component
     {
         public bool enabled = true;
+        public int sortingOrder;
         public Material sharedMaterial { get; set; }
+        Material[] _materials;
+
+        // The renderer's own copies of its materials, made on first use.
+        public Material[] materials
+        {
+            get
+            {
+                if (_materials == null) _materials = new[] { sharedMaterial == null ? new Material(Shader.Find("Standard")) : new Material(sharedMaterial) };
+                return _materials;
+            }
+            set { _materials = value; }
+        }
+
+        public Material material { get { return materials[0]; } set { materials = new[] { value }; } }
     }
 
     public class MeshRenderer : Renderer { }
+
+    public struct Ray
+    {
+        public Vector3 origin, direction;
+        public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction.normalized; }
+    }
+
+    public struct RaycastHit
+    {
+        public Collider collider;
+        public Vector3 point;
+        public float distance;
+        public Transform transform { get { return collider == null ? null : collider.transform; } }
+    }
+
+    public static class Physics
+    {
+        // The nearest enabled box collider on an active object that the ray enters (boxes are
+        // axis-aligned, scaled by their objects).
+        public static bool Raycast(Ray ray, out RaycastHit hitInfo)
+        {
+            hitInfo = new RaycastHit();
+            float best = float.MaxValue;
+            foreach (GameObject go in Engine.objects.ToArray())
+            {
+                if (!go.activeInHierarchy) continue;
+                foreach (BoxCollider box in go.GetComponents<BoxCollider>())
+                {
+                    if (!box.enabled) continue;
+                    Vector3 half = Vector3.Scale(box.size, go.transform.lossyScale) * 0.5f;
+                    Vector3 c = go.transform.TransformPoint(box.center);
+                    float tmin = 0f, tmax = float.MaxValue;
+                    bool miss = false;
+                    for (int a = 0; a < 3 && !miss; a++)
+                    {
+                        float o = ray.origin[a], d = ray.direction[a], lo = c[a] - Mathf.Abs(half[a]), hi = c[a] + Mathf.Abs(half[a]);
+                        if (Mathf.Abs(d) < 1e-8f) { miss = o < lo || o > hi; continue; }
+                        float t1 = (lo - o) / d, t2 = (hi - o) / d;
+                        tmin = Mathf.Max(tmin, Mathf.Min(t1, t2));
+                        tmax = Mathf.Min(tmax, Mathf.Max(t1, t2));
+                        miss = tmin > tmax;
+                    }
+                    if (miss || tmin >= best) continue;
+                    best = tmin;
+                    hitInfo = new RaycastHit { collider = box, distance = tmin, point = ray.origin + ray.direction * tmin };
+                }
+            }
+            return hitInfo.collider != null;
+        }
+    }
 
     public class Collider : Component
     {

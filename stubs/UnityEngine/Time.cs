@@ -24,6 +24,11 @@ namespace UnityEngine
         }
     }
 
+    public class UnityException : Exception
+    {
+        public UnityException(string message) : base(message) { }
+    }
+
     public static class Debug
     {
         public static bool isDebugBuild { get { return true; } }

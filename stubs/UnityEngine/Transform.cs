@@ -84,17 +84,24 @@ namespace UnityEngine
         public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
 
         public void LookAt(Transform target) { LookAt(target.position); }
-        public void LookAt(Vector3 worldPosition) { rotation = Quaternion.LookRotation(worldPosition - position, Vector3.up); }
+        public void LookAt(Vector3 worldPosition) { LookAt(worldPosition, Vector3.up); }
+        public void LookAt(Vector3 worldPosition, Vector3 worldUp) { rotation = Quaternion.LookRotation(worldPosition - position, worldUp); }
 
         public void Rotate(Vector3 eulers) { localRotation = localRotation * Quaternion.Euler(eulers); }
 
+        // Takes the place of the old transform (a Transform swapped for a RectTransform).
         internal virtual void CopyFrom(Transform old)
         {
-            localPosition = old.localPosition; localRotation = old.localRotation; localScale = old.localScale;
+            CopyPose(old);
             _parent = old._parent;
             if (_parent != null) _parent.children[_parent.children.IndexOf(old)] = this;
             children.AddRange(old.children);
             foreach (Transform c in children) c._parent = this;
+        }
+
+        internal virtual void CopyPose(Transform other)
+        {
+            localPosition = other.localPosition; localRotation = other.localRotation; localScale = other.localScale;
         }
     }
 }
