@@ -60,7 +60,7 @@ namespace UnityEngine
                 transform = t;
                 return t;
             }
-            Component c = (Component)Activator.CreateInstance(type);
+            Component c = (Component)Activator.CreateInstance(type, true);
             c.gameObject = this;
             components.Add(c);
             Engine.ComponentAdded(c);
@@ -121,7 +121,7 @@ namespace UnityEngine
             foreach (Component c in components)
             {
                 if (c is Transform) continue;
-                Component clone = (Component)Activator.CreateInstance(c.GetType());
+                Component clone = (Component)Activator.CreateInstance(c.GetType(), true);
                 clone.gameObject = copy;
                 for (Type t = c.GetType(); t != typeof(Component) && t != null; t = t.BaseType)
                     foreach (System.Reflection.FieldInfo f in t.GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly))
