@@ -159,5 +159,27 @@ namespace Game.Tests
             Assert.True(Engine.RunUntil(() => called, 5f));
             Assert.True(built);
         }
+    
+        // The bundle format's rules the loads rest on: a wrong crc fails the request, a cached
+        // bundle is served from the cache without the server.
+        [Fact]
+        public void AWrongCrcFailsABundleAndACachedOneNeedsNoServer()
+        {
+            Setup();
+            string url = _res.GetBundleDownloadUrl("common.unity3d");
+            Hash128 hash = _res.assetBundleManifest.GetAssetBundleHash("common.unity3d");
+            UnityEngine.Networking.UnityWebRequest bad = UnityEngine.Networking.UnityWebRequest.GetAssetBundle(url, hash, 1u);
+            Wait(bad.Send());
+            Assert.True(bad.isError);
+            Assert.Null(UnityEngine.Networking.DownloadHandlerAssetBundle.GetContent(bad));
+            Assert.False(Caching.IsVersionCached(url, hash));
+
+            Assert.True(Run(cb => _res.LoadBundle("common.unity3d", false, cb, null)).ok);
+            Server.DisposeAsync().AsTask().Wait();
+            UnityEngine.Networking.UnityWebRequest cached = UnityEngine.Networking.UnityWebRequest.GetAssetBundle(url, hash, 0u);
+            Wait(cached.Send());
+            Assert.False(cached.isError);
+            Assert.NotNull(UnityEngine.Networking.DownloadHandlerAssetBundle.GetContent(cached).LoadAsset("readme"));
+        }
     }
 }
