@@ -22,7 +22,7 @@ namespace Example
             Child(alert, "MessageText", typeof(RectTransform), typeof(Text));
             GameObject button = Child(alert, "ConfirmBtn", typeof(RectTransform), typeof(Image), typeof(Button));
             Child(button, "BtnText", typeof(RectTransform), typeof(Text)).GetComponent<Text>().text = "OK";
-            Child(gui, "LoadingIndicator", typeof(RectTransform), typeof(Image));
+            Child(gui, "LoadingIndicator", typeof(RectTransform), typeof(Image)).GetComponent<Image>().enabled = false;
             return gui;
         }
     

@@ -109,6 +109,27 @@ namespace Game.Tests
             Assert.Contains("init(DATASENSE_APP_KEY,1)", DataSenseAnalysisCenter.calls);
             Assert.Contains("onSignIn(s1,r1)", DataSenseAnalysisCenter.calls);
             Assert.Contains("onReward(tx-5,gem,3,boss)", DataSenseAnalysisCenter.calls);
+
+            // Every other log call reaches its services.
+            AnalyticMgr.logSignOut();
+            AnalyticMgr.logPurchaseRequest("tx-6", "gem_10", "1.99", "USD", "10", "gem");
+            AnalyticMgr.logPurchase("tx-6", "gem_10", "1.99", "USD", "10", "gem");
+            AnalyticMgr.logLevel(7);
+            AnalyticMgr.logUserName("Ann");
+            AnalyticMgr.logTutorialComplete();
+            AnalyticMgr.logConsumeCoin("gem", 2, "sword", 1);
+            AnalyticMgr.logObtain("sword", 1, "shop");
+            AnalyticMgr.logUseItem("potion", 1, "battle");
+            AnalyticMgr.logAcceptMission("m1");
+            AnalyticMgr.logCompleteMission("m1");
+            AnalyticMgr.logFaildMission("m2", "timeout");
+            AnalyticMgr.logEvent("open_shop");
+            AnalyticMgr.logEventWithParam("tab", "name", "weapons");
+            AnalyticMgr.logEventWithParam("sound", "on", true);
+            Assert.Contains("payment(gem_10,1,USD,1.99)", Partytrack.events);
+            Assert.Contains("onChargeSucess(tx-6,google,gem_10,1.99,USD,10,gem)", DataSenseAnalysisCenter.calls);
+            Assert.Contains("onFailed(m2,timeout)", DataSenseAnalysisCenter.calls);
+            Assert.Contains("open_shop", FirebaseAnalytics.events);
         }
 
         [Fact]
