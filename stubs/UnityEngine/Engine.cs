@@ -154,6 +154,13 @@ namespace UnityEngine
             Time.Reset();
             PlayerPrefs.Reset();
             Application.openedURLs.Clear();
+            Application.targetFrameRate = -1;
+            Screen.currentResolution = new Resolution { width = 1334, height = 750, refreshRate = 60 };
+            Input.multiTouchEnabled = true;
+            InputState.mouseHeld = InputState.mouseHeldLastFrame = false;
+            AudioListener.volume = 1f;
+            Cursor.visible = true;
+            Cursor.SetCursor(null, Vector2.zero, CursorMode.Auto);
             if (_dataFolder != null && Directory.Exists(_dataFolder)) Directory.Delete(_dataFolder, true);
             _dataFolder = dataFolder;
             OnReset?.Invoke();
