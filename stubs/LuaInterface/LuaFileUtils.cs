@@ -24,8 +24,6 @@ namespace LuaInterface
             }
         }
 
-        public void AddSearchPath(string path) { searchPaths.Add(path); }
-
         public void AddSearchBundle(AssetBundle bundle) { zipBundle = bundle; }
 
         public virtual byte[] ReadFile(string fileName)

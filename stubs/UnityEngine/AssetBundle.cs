@@ -147,8 +147,6 @@ namespace UnityEngine
 
         public Hash128(uint u32_0, uint u32_1, uint u32_2, uint u32_3) { _u0 = u32_0; _u1 = u32_1; _u2 = u32_2; _u3 = u32_3; }
 
-        public bool isValid { get { return (_u0 | _u1 | _u2 | _u3) != 0; } }
-
         public static Hash128 Parse(string hashString)
         {
             string s = (hashString ?? "").Trim().PadRight(32, '0');

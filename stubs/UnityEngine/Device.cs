@@ -52,13 +52,12 @@ namespace UnityEngine
         public AudioClip clip;
         public bool loop;
         public bool isPlaying { get; private set; }
-        public AudioClip lastOneShot { get; private set; }
 
         public void Play() { isPlaying = clip != null; }
         public void Stop() { isPlaying = false; }
         public void Pause() { isPlaying = false; }
         public void UnPause() { isPlaying = clip != null; }
-        public void PlayOneShot(AudioClip clip) { lastOneShot = clip; isPlaying = clip != null; }
+        public void PlayOneShot(AudioClip clip) { isPlaying = clip != null; }
 
         // A temporary object at the position plays the clip.
         public static void PlayClipAtPoint(AudioClip clip, Vector3 position)

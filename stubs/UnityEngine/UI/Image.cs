@@ -136,10 +136,7 @@ namespace UnityEngine.UI
         public float matchWidthOrHeight;
     }
 
-    public class Selectable : UIBehaviour
-    {
-        public bool interactable = true;
-    }
+    public class Selectable : UIBehaviour { }
 
     public class Button : Selectable
     {
