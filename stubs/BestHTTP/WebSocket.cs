@@ -9,25 +9,17 @@ using UnityEngine;
 
 namespace BestHTTP
 {
-    public sealed class Credentials
-    {
-        public string UserName { get; private set; }
-        public string Password { get; private set; }
-
-        public Credentials(string userName, string password) { UserName = userName; Password = password; }
-    }
+    public sealed class Credentials { }
 
     public sealed class HTTPProxy
     {
         public Uri Address { get; private set; }
         public Credentials Credentials { get; private set; }
-        public bool IsTransparent { get; private set; }
 
         public HTTPProxy(Uri address, Credentials credentials, bool isTransparent)
         {
             Address = address;
             Credentials = credentials;
-            IsTransparent = isTransparent;
         }
     }
 

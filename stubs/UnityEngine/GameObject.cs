@@ -12,8 +12,6 @@ namespace UnityEngine
 
         public Transform transform { get; internal set; }
         public GameObject gameObject { get { return this; } }
-        public string tag = "Untagged";
-        public int layer;
 
         public GameObject() : this("New Game Object") { }
 
@@ -130,8 +128,6 @@ namespace UnityEngine
                 Engine.ComponentAdded(clone);
             }
             foreach (Transform child in transform.children.ToArray()) child.gameObject.Clone(copy.transform);
-            copy.tag = tag;
-            copy.layer = layer;
             if (parent != null) copy._activeSelf = _activeSelf;
             return copy;
         }

@@ -1,20 +1,16 @@
 // Stand-in for UnityEngine.Time and Debug (Unity is not available here).
 using System;
-using System.Diagnostics;
 
 namespace UnityEngine
 {
     public static class Time
     {
-        internal static readonly Stopwatch clock = Stopwatch.StartNew();
-
         public static float deltaTime { get; internal set; }
         public static float unscaledDeltaTime { get; internal set; }
         public static float time { get; internal set; }
         public static float unscaledTime { get; internal set; }
         public static int frameCount { get; internal set; }
         public static float timeScale = 1f;
-        public static float realtimeSinceStartup { get { return (float)clock.Elapsed.TotalSeconds; } }
 
         internal static void Reset()
         {
