@@ -23,6 +23,9 @@ namespace Game.Tests
             object[] results = Util.CallMethod("Game", "ctor", 1, "two");
             Assert.Equal(new object[] { "hello Game", 2.0 }, results);
             Assert.Null(Util.CallMethod("Game", "missing"));
+            Assert.Contains("boom", Assert.Throws<LuaInterface.LuaException>(() => Util.CallMethod("Game", "fail")).Message);
+            Assert.Contains("Logic/Missing", Assert.Throws<LuaInterface.LuaException>(() => lua.DoFile("Logic/Missing")).Message);
+            Assert.Equal("hello Game", Util.CallMethod("Game", "ctor")[0]);
 
             lua.Close();
             Assert.Equal(1, info.referenceCount);

@@ -3,3 +3,4 @@ Game = {}
 function Game.ctor(...)
     return helper.greet("Game"), select('#', ...)
 end
+function Game.fail() error("boom") end
