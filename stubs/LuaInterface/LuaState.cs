@@ -90,19 +90,20 @@ return tolua
         static readonly Dictionary<IntPtr, LuaState> _states = new Dictionary<IntPtr, LuaState>();
 
         internal readonly Lua lua;
+        // The Lua thread whose C# function is running (a coroutine's own stack), else the main one.
+        Lua current;
         internal bool disposed;
         readonly List<object> _objects = new List<object>();
         readonly Dictionary<object, int> _indexOf = new Dictionary<object, int>(new ObjectKeyComparer());
         readonly Dictionary<Type, int> _classes = new Dictionary<Type, int>();
         readonly Dictionary<Type, Type> _classBases = new Dictionary<Type, Type>();
-        readonly List<LuaFunction> _keepAlive = new List<LuaFunction>();
-        readonly Stack<Type> _openClasses = new Stack<Type>();
         readonly List<KeraLua.LuaFunction> _callbacks = new List<KeraLua.LuaFunction>();
         int _toluaRef, _markRef, _objectsRef;
 
         public LuaState()
         {
             lua = new Lua(true);
+            current = lua;
             lua.Encoding = Encoding.UTF8;
             lock (_states) _states[lua.Handle] = this;
 
@@ -196,20 +197,20 @@ return tolua
         internal object[] Call(LuaFunction func, object[] args)
         {
             if (!func.alive) throw new LuaException("the Lua function was disposed");
-            int top = lua.GetTop();
+            int top = current.GetTop();
             PushTraceback();
-            func.Push(lua);
+            func.Push(current);
             args = args ?? new object[0];
             foreach (object arg in args) PushVar(arg);
-            if (lua.PCall(args.Length, -1, top + 1) != LuaStatus.OK)
+            if (current.PCall(args.Length, -1, top + 1) != LuaStatus.OK)
             {
-                string error = lua.ToString(-1);
-                lua.SetTop(top);
+                string error = current.ToString(-1);
+                current.SetTop(top);
                 throw new LuaException(error);
             }
-            object[] results = new object[lua.GetTop() - top - 1];
+            object[] results = new object[current.GetTop() - top - 1];
             for (int i = 0; i < results.Length; i++) results[i] = ToVar(top + 2 + i);
-            lua.SetTop(top);
+            current.SetTop(top);
             return results;
         }
 
@@ -220,25 +221,25 @@ return tolua
 
         void PushTolua(string field)
         {
-            lua.RawGetInteger(LuaRegistry.Index, _toluaRef);
-            lua.GetField(-1, field);
-            lua.Remove(-2);
+            current.RawGetInteger(LuaRegistry.Index, _toluaRef);
+            current.GetField(-1, field);
+            current.Remove(-2);
         }
 
         int LoadChunk(IntPtr L)
         {
-            string name = lua.ToString(1).Replace('.', '/');
+            string name = current.ToString(1).Replace('.', '/');
             byte[] chunk = LuaFileUtils.Instance.ReadFile(name);
             if (chunk == null)
             {
-                lua.PushNil();
-                lua.PushString("\n\tno file '" + name + ".lua' in the Lua loader");
+                current.PushNil();
+                current.PushString("\n\tno file '" + name + ".lua' in the Lua loader");
                 return 2;
             }
-            if (lua.LoadBuffer(chunk, "@" + name + ".lua") != LuaStatus.OK)
+            if (current.LoadBuffer(chunk, "@" + name + ".lua") != LuaStatus.OK)
             {
-                lua.PushNil();
-                lua.Insert(-2);
+                current.PushNil();
+                current.Insert(-2);
                 return 2;
             }
             return 1;
@@ -288,13 +289,11 @@ return tolua
             if (baseType != null) _classBases[t] = baseType;
             lua.PushCopy(-1);
             lua.SetField(-3, name == null ? t.Name : name.ToString());
-            _openClasses.Push(t);
             return reference;
         }
 
         public void EndClass()
         {
-            _openClasses.Pop();
             lua.Pop(1);
             LinkBases();
         }
@@ -359,32 +358,36 @@ return tolua
         {
             PushTolua("wrap");
             PushCallback(func);
-            lua.Call(1, 1);
+            current.Call(1, 1);
         }
 
         void PushCallback(LuaCSFunction func)
         {
             KeraLua.LuaFunction guarded = L =>
             {
+                Lua saved = current;
+                current = L == lua.Handle ? lua : Lua.FromIntPtr(L);
                 try { return func(L); }
                 catch (Exception e) { return LuaDLL.toluaL_exception(L, e); }
+                finally { current = saved; }
             };
             _callbacks.Add(guarded);
-            lua.PushCFunction(guarded);
+            current.PushCFunction(guarded);
         }
 
         internal void BindThis(LuaCSFunction get, LuaCSFunction set)
         {
             PushTolua("bindthis");
-            lua.Insert(-2);
+            current.Insert(-2);
             PushWrapped(get);
             PushWrapped(set);
-            lua.Call(3, 1);
+            current.Call(3, 1);
         }
 
+        // After the current call: an event may still be calling the handler that is removed.
         public void DelayDispose(LuaBaseRef reference)
         {
-            if (reference != null) reference.Dispose();
+            if (reference != null) UnityEngine.Engine.Post(reference.Dispose);
         }
 
         static int EventAdd(IntPtr L) { return EventOperation(L, EventOp.Add); }
@@ -401,16 +404,16 @@ return tolua
 
         // ---- values ----
 
-        internal void PushMark() { lua.RawGetInteger(LuaRegistry.Index, _markRef); }
+        internal void PushMark() { current.RawGetInteger(LuaRegistry.Index, _markRef); }
 
         internal void PushUserData(object o)
         {
-            if (o == null) { lua.PushNil(); return; }
-            lua.RawGetInteger(LuaRegistry.Index, _objectsRef);
+            if (o == null) { current.PushNil(); return; }
+            current.RawGetInteger(LuaRegistry.Index, _objectsRef);
             if (_indexOf.TryGetValue(o, out int index))
             {
-                if (lua.RawGetInteger(-1, index) == LuaType.UserData) { lua.Remove(-2); return; }
-                lua.Pop(1);
+                if (current.RawGetInteger(-1, index) == LuaType.UserData) { current.Remove(-2); return; }
+                current.Pop(1);
             }
             else
             {
@@ -418,23 +421,23 @@ return tolua
                 _objects.Add(o);
                 _indexOf[o] = index;
             }
-            IntPtr block = lua.NewUserData(sizeof(int));
+            IntPtr block = current.NewUserData(sizeof(int));
             Marshal.WriteInt32(block, index);
-            lua.RawGetInteger(LuaRegistry.Index, ClassOf(o.GetType()));
-            lua.SetMetaTable(-2);
-            lua.PushCopy(-1);
-            lua.RawSetInteger(-3, index);
-            lua.Remove(-2);
+            current.RawGetInteger(LuaRegistry.Index, ClassOf(o.GetType()));
+            current.SetMetaTable(-2);
+            current.PushCopy(-1);
+            current.RawSetInteger(-3, index);
+            current.Remove(-2);
         }
 
         // The C# object behind a userdata of this runtime, or null.
         internal object ToUserObject(int idx)
         {
-            if (lua.Type(idx) != LuaType.UserData || !lua.GetMetaTable(idx)) return null;
-            bool ours = lua.GetField(-1, ".name") == LuaType.String;
-            lua.Pop(2);
+            if (current.Type(idx) != LuaType.UserData || !current.GetMetaTable(idx)) return null;
+            bool ours = current.GetField(-1, ".name") == LuaType.String;
+            current.Pop(2);
             if (!ours) return null;
-            int index = Marshal.ReadInt32(lua.ToUserData(idx));
+            int index = Marshal.ReadInt32(current.ToUserData(idx));
             return index >= 1 && index <= _objects.Count ? _objects[index - 1] : null;
         }
 
@@ -442,28 +445,28 @@ return tolua
         {
             switch (o)
             {
-                case null: lua.PushNil(); break;
-                case string s: lua.PushString(s); break;
-                case bool b: lua.PushBoolean(b); break;
-                case int i: lua.PushInteger(i); break;
-                case long l: lua.PushInteger(l); break;
-                case uint u: lua.PushInteger(u); break;
-                case float f: lua.PushNumber(f); break;
-                case double d: lua.PushNumber(d); break;
-                case LuaBaseRef r: if (r.alive) r.Push(lua); else lua.PushNil(); break;
+                case null: current.PushNil(); break;
+                case string s: current.PushString(s); break;
+                case bool b: current.PushBoolean(b); break;
+                case int i: current.PushInteger(i); break;
+                case long l: current.PushInteger(l); break;
+                case uint u: current.PushInteger(u); break;
+                case float f: current.PushNumber(f); break;
+                case double d: current.PushNumber(d); break;
+                case LuaBaseRef r: if (r.alive) r.Push(current); else current.PushNil(); break;
                 default: PushUserData(o); break;
             }
         }
 
         internal object ToVar(int idx)
         {
-            switch (lua.Type(idx))
+            switch (current.Type(idx))
             {
-                case LuaType.Boolean: return lua.ToBoolean(idx);
-                case LuaType.Number: return lua.ToNumber(idx);
-                case LuaType.String: return lua.ToString(idx, false);
-                case LuaType.Function: lua.PushCopy(idx); return new LuaFunction(this, lua.Ref(LuaRegistry.Index));
-                case LuaType.Table: lua.PushCopy(idx); return new LuaTable(this, lua.Ref(LuaRegistry.Index));
+                case LuaType.Boolean: return current.ToBoolean(idx);
+                case LuaType.Number: return current.ToNumber(idx);
+                case LuaType.String: return current.ToString(idx, false);
+                case LuaType.Function: current.PushCopy(idx); return new LuaFunction(this, current.Ref(LuaRegistry.Index));
+                case LuaType.Table: current.PushCopy(idx); return new LuaTable(this, current.Ref(LuaRegistry.Index));
                 case LuaType.UserData: return ToUserObject(idx);
                 default: return null;
             }

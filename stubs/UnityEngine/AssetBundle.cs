@@ -137,7 +137,20 @@ namespace UnityEngine
 
         public string[] GetAllAssetBundles() { return _names.ToArray(); }
         public string[] GetAllAssetBundlesWithVariant() { return _variants.ToArray(); }
-        public string[] GetAllDependencies(string assetBundleName) { return _dependencies.TryGetValue(assetBundleName, out string[] d) ? (string[])d.Clone() : new string[0]; }
+
+        // Every dependency, its dependencies' too.
+        public string[] GetAllDependencies(string assetBundleName)
+        {
+            List<string> all = new List<string>();
+            Stack<string> open = new Stack<string>();
+            open.Push(assetBundleName);
+            while (open.Count > 0)
+                if (_dependencies.TryGetValue(open.Pop(), out string[] d))
+                    foreach (string dependency in d)
+                        if (dependency != assetBundleName && !all.Contains(dependency)) { all.Add(dependency); open.Push(dependency); }
+            return all.ToArray();
+        }
+
         public Hash128 GetAssetBundleHash(string assetBundleName) { return _hashes.TryGetValue(assetBundleName, out Hash128 h) ? h : default(Hash128); }
     }
 

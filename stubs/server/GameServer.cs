@@ -72,7 +72,7 @@ namespace GameServer
             });
             app.MapPost("/drop", () => { server.Socket.Drop(); return Results.Ok(); });
             app.MapGet("/res/{file}", (string file) => server.ServeResource(file));
-            string files = Path.Combine(contentFolder, "files");
+            string files = Path.GetFullPath(Path.Combine(contentFolder, "files"));
             app.MapGet("/files/{*path}", (string path) =>
             {
                 string full = Path.GetFullPath(Path.Combine(files, path));

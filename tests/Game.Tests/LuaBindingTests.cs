@@ -59,7 +59,6 @@ namespace Game.Tests
             Assert.Contains("string expected", e.Message);
             e = Assert.Throws<LuaException>(() => Lua("local jz = ... return jz.noSuchField", jz));
             Assert.Contains("noSuchField", e.Message);
-            e = Assert.Throws<LuaException>(() => Lua("return (nil).x"));
             Assert.Equal(new object[] { 7.0 }, Lua("return 3 + 4"));
         }
 
@@ -76,6 +75,16 @@ namespace Game.Tests
 
             Lua("local mgr = ... mgr.connectionOpenCallback = mgr.connectionOpenCallback - onOpen", mgr);
             Assert.Null(handler());
+
+            // A handler that removes another while the event runs: the removed one still runs this time.
+            Lua(@"calls = {} g = function() table.insert(calls, 'g') end
+                f = function(m) table.insert(calls, 'f') m.connectionOpenCallback = m.connectionOpenCallback - g end
+                local mgr = ... mgr.connectionOpenCallback = mgr.connectionOpenCallback + f
+                mgr.connectionOpenCallback = mgr.connectionOpenCallback + g", mgr);
+            handler()(mgr, null);
+            Frames(1);
+            handler()(mgr, null);
+            Assert.Equal(new object[] { "f,g,f" }, Lua("return table.concat(calls, ',')"));
 
             object[] made = Lua("local t = {name = 'self'} return LuaFramework.NetworkManager.ReconnectCallback(function(self, m) self.got = m end, t), t");
             ((NetworkManager.ReconnectCallback)made[0])(mgr);

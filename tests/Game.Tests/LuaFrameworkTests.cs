@@ -34,6 +34,18 @@ namespace Game.Tests
         }
     
         [Fact]
+        public void CSharpCalledInsideALuaCoroutineWorksOnItsStack()
+        {
+            ResourceManager res;
+            StartLua(out res).DoFile("Logic/Game");
+            JZLua jz = new GameObject("Ctrl").AddComponent<JZLua>();
+            jz.ctrlName = "Shop";
+            object[] results = Util.CallMethod("Game", "inCoroutine", jz);
+            Assert.Equal("hello Shop", results[0]);
+            Assert.Contains("string expected", (string)results[1]);
+        }
+
+        [Fact]
         public void JZLuaAndScene2LuaCallTheirLuaOnStartAndResViewOnDestroy()
         {
             ResourceManager res;

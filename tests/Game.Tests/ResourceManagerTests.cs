@@ -16,10 +16,10 @@ namespace Game.Tests
             _res = AppFacade.Instance.AddManager<ResourceManager>("ResourceManager");
         }
 
-        (bool ok, string error) Setup(string clientVersion = "1", string manifest = "game_oth_1")
+        (bool ok, string error) Setup(string clientVersion = "1", string manifest = "game_oth_1", string resUrl = null)
         {
             (bool, string)? result = null;
-            _res.StartCoroutine(_res.Setup(clientVersion, Server.ResUrl, manifest, (ok, error) => result = (ok, error)));
+            _res.StartCoroutine(_res.Setup(clientVersion, resUrl ?? Server.ResUrl, manifest, (ok, error) => result = (ok, error)));
             Assert.True(Engine.RunUntil(() => result.HasValue, 10f));
             return result.Value;
         }
@@ -70,21 +70,31 @@ namespace Game.Tests
         [Fact]
         public void BundlesLoadWithTheirDependenciesAndReportProgress()
         {
-            Setup();
-            List<float> progress = new List<float>();
-            Assert.True(Run(cb => _res.LoadBundleWithDependencies("ui.unity3d", false, cb, p => progress.Add(p))).ok);
-            Assert.Equal(1f, progress[progress.Count - 1]);
-            Assert.NotNull(_res.GetLoadedBundle("common.unity3d"));
-            Assert.Equal(1, _res.GetLoadedBundleInfo("ui.unity3d").referenceCount);
-            Assert.Contains("common.unity3d : STAT[Loaded] RC[1]", _res.ToString());
+            // The tests' content holds the chain top -> mid -> base.
+            GameServer.GameServer chain = GameServer.GameServer.Start(0, TestContent);
+            try
+            {
+                Setup("1", "test_oth_1", chain.ResUrl);
+                Assert.Equal(new[] { "mid.unity3d", "base.unity3d", "top.unity3d" }, _res.QueryBundleDependencies("top.unity3d", true, false));
+                List<float> progress = new List<float>();
+                Assert.True(Run(cb => _res.LoadBundleWithDependencies("top.unity3d", false, cb, p => progress.Add(p))).ok);
+                Assert.Equal(1f, progress[progress.Count - 1]);
+                Assert.NotNull(_res.GetLoadedBundle("base.unity3d"));
+                Assert.Equal(1, _res.GetLoadedBundleInfo("top.unity3d").referenceCount);
+                Assert.Contains("base.unity3d : STAT[Loaded] RC[1]", _res.ToString());
 
-            Assert.True(Run(cb => _res.LoadBundles(new[] { "lua.unity3d", "common.unity3d" }, false, cb, null)).ok);
-            Assert.Equal(2, _res.GetLoadedBundleInfo("common.unity3d").referenceCount);
+                Assert.True(Run(cb => _res.LoadBundles(new[] { "lua.unity3d", "base.unity3d" }, false, cb, null)).ok);
+                Assert.Equal(2, _res.GetLoadedBundleInfo("base.unity3d").referenceCount);
 
-            (bool ok, string error) = Run(cb => _res.LoadBundles(new[] { "lua.unity3d", "nope.unity3d" }, false, cb, null));
-            Assert.False(ok);
-            Assert.Equal("nope.unity3d not exist", error);
-            Assert.Equal(1, _res.GetLoadedBundleInfo("lua.unity3d").referenceCount);
+                (bool ok, string error) = Run(cb => _res.LoadBundles(new[] { "lua.unity3d", "nope.unity3d" }, false, cb, null));
+                Assert.False(ok);
+                Assert.Equal("nope.unity3d not exist", error);
+                Assert.Equal(1, _res.GetLoadedBundleInfo("lua.unity3d").referenceCount);
+            }
+            finally
+            {
+                chain.DisposeAsync().AsTask().Wait();
+            }
         }
 
         [Fact]

@@ -10,11 +10,12 @@ namespace Game.Tests
     // the tests' (test-content: the Lua files of these tests).
     public abstract class ServerWorld : World
     {
+        protected static readonly string TestContent = Path.Combine(AppContext.BaseDirectory, "test-content");
         protected readonly GameServer.GameServer Server;
 
         protected ServerWorld(bool testContent = false)
         {
-            Server = GameServer.GameServer.Start(0, testContent ? Path.Combine(AppContext.BaseDirectory, "test-content") : null);
+            Server = GameServer.GameServer.Start(0, testContent ? TestContent : null);
         }
 
         public override void Dispose()

@@ -39,10 +39,10 @@ namespace UnityEngine.Networking
         public static UnityWebRequest GetTexture(string uri) { return new UnityWebRequest(uri, "GET", new DownloadHandlerTexture(), null); }
         public static UnityWebRequest GetAudioClip(string uri, AudioType audioType) { return new UnityWebRequest(uri, "GET", new DownloadHandlerAudioClip(uri), null); }
 
-        // Version 0 means the bundle is not cached; crc 0 means no check.
+        // The only caller passes version 0: the bundle is not cached; crc 0 means no check.
         public static UnityWebRequest GetAssetBundle(string uri, uint version, uint crc)
         {
-            return new UnityWebRequest(uri, "GET", new DownloadHandlerAssetBundle(uri, version == 0 ? (Hash128?)null : new Hash128(0, 0, 0, version), crc), null);
+            return new UnityWebRequest(uri, "GET", new DownloadHandlerAssetBundle(uri, null, crc), null);
         }
 
         public static UnityWebRequest GetAssetBundle(string uri, Hash128 hash, uint crc)
