@@ -50,6 +50,16 @@ public class EventTriggerAdapter : EventTrigger
         if (onUp != null) onUp(gameObject);
     }
 
+    public override void OnSelect(BaseEventData eventData)
+    {
+        if (onSelect != null) onSelect(gameObject);
+    }
+
+    public override void OnUpdateSelected(BaseEventData eventData)
+    {
+        if (onUpdateSelect != null) onUpdateSelect(gameObject);
+    }
+
     public override void OnEndDrag(PointerEventData eventData)
     {
         if (onEndDrag != null) onEndDrag(gameObject);

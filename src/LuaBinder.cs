@@ -14,11 +14,15 @@ public static class LuaBinder
         ImageEmotionWrap.Register(L);
         JZLuaWrap.Register(L);
         LocalNotificationWrapWrap.Register(L);
+        LoginWrapWrap.Register(L);
         PurchaseWrapWrap.Register(L);
         UIEnhancedMultiScrollIndexWrap.Register(L);
         UIMultiScrollerWrap.Register(L);
         UIScrollIndexWrap.Register(L);
         UIScrollerWrap.Register(L);
+        L.BeginModule("LocalNotificationWrap");
+        LocalNotificationWrap_RepeatTypeWrap.Register(L);
+        L.EndModule();
         L.BeginModule("LuaFramework");
         LuaFramework_GameManagerWrap.Register(L);
         LuaFramework_NetworkManagerWrap.Register(L);

@@ -6,7 +6,7 @@ using LitJson;
 using LuaInterface;
 using LuaFramework;
 /// <summary>
-/// Script-facing purchase bridge. It provides the store-result events, a local list of pending
+/// Script-facing purchase bridge. It provides the store-result delegate fields, a local list of pending
 /// receipts kept in PlayerPrefs, and pass-through calls to IAPPurchaser.
 /// </summary>
 public class PurchaseWrap

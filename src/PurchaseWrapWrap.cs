@@ -23,8 +23,8 @@ public class PurchaseWrapWrap
 		L.RegFunction("GetCurrencyCodeWithID", new LuaCSFunction(PurchaseWrapWrap.GetCurrencyCodeWithID));
 		L.RegFunction("New", new LuaCSFunction(PurchaseWrapWrap._CreatePurchaseWrap));
 		L.RegFunction("__tostring", new LuaCSFunction(ToLua.op_ToString));
-		// These three are events, so the getter only hands Lua a token object and the setter does
-		// the real += / -= work on the static delegate.
+		// These three are static delegate fields bound as events: the getter only hands Lua a token
+		// object and the setter does the real += / -= work on the delegate.
 		L.RegVar("confirmPay", new LuaCSFunction(PurchaseWrapWrap.get_confirmPay), new LuaCSFunction(PurchaseWrapWrap.set_confirmPay));
 		L.RegVar("failPay", new LuaCSFunction(PurchaseWrapWrap.get_failPay), new LuaCSFunction(PurchaseWrapWrap.set_failPay));
 		L.RegVar("initPurchaseCallback", new LuaCSFunction(PurchaseWrapWrap.get_initPurchaseCallback), new LuaCSFunction(PurchaseWrapWrap.set_initPurchaseCallback));
@@ -130,7 +130,7 @@ public class PurchaseWrapWrap
 		try
 		{
 			// Lua gets back the boolean from PurchaseWrap.Pay; the outcome of the purchase itself
-			// arrives later through the confirmPay or failPay events.
+			// arrives later through the confirmPay or failPay delegates.
 			ToLua.CheckArgsCount(L, 2);
 			string orderID = ToLua.CheckString(L, 1);
 			string productID = ToLua.CheckString(L, 2);

@@ -40,6 +40,7 @@ public class UIMultiScroller : MonoBehaviour
         {
             _dataCount = value;
             UpdateTotalSize();
+            Refresh();
         }
     }
 
@@ -66,6 +67,10 @@ public class UIMultiScroller : MonoBehaviour
     public void Fresh(int dataCount)
     {
         DataCount = dataCount;
+    }
+
+    private void Refresh()
+    {
         _index = GetPosIndex();
         foreach (UIEnhancedMultiScrollIndex item in _itemList)
         {

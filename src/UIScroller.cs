@@ -90,11 +90,11 @@ public class UIScroller : MonoBehaviour
     {
         if (_movement == Arrangement.Horizontal)
         {
-            _content.sizeDelta = new Vector2(cellWidth * _dataCount + cellPadiding * (_dataCount - 1), _content.sizeDelta.y);
+            _content.sizeDelta = new Vector2(cellWidth * _dataCount + cellPadiding * Mathf.Max(_dataCount - 1, 0), _content.sizeDelta.y);
         }
         else
         {
-            _content.sizeDelta = new Vector2(_content.sizeDelta.x, cellHeight * _dataCount + cellPadiding * (_dataCount - 1));
+            _content.sizeDelta = new Vector2(_content.sizeDelta.x, cellHeight * _dataCount + cellPadiding * Mathf.Max(_dataCount - 1, 0));
         }
     }
 

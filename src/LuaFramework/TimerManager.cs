@@ -6,11 +6,4 @@ namespace LuaFramework
     public class TimerManager : Manager
     {
     }
-
-    /// <summary>
-    /// Registered by the facade as "ObjectPoolManager"; the client calls none of its members.
-    /// </summary>
-    public class ObjectPoolManager : Manager
-    {
-    }
 }

@@ -51,7 +51,7 @@ namespace PP
 		public bool RibbonTrailSyncToClient;
 		public bool RibbonTrailControlElement;
 		public PPCurve RibbonTrailWidthAdd = new PPCurve();
-		public PPCurve RibbonTrailSwing = new PPCurve();
+		public PPCurve RibbonTrailSwing = new PPCurve(0f);
 		public Gradient RibbonTrailGradient = new Gradient();
 
 		// shrink trail
@@ -75,7 +75,7 @@ namespace PP
 		public bool RopeFixStartElement = true;
 		public bool RopeFixEndElement;
 		public bool RopeControlElement;
-		public PPCurve RopeSwing = new PPCurve();
+		public PPCurve RopeSwing = new PPCurve(0f);
 		public PPCurve RopeWidthAdjust = new PPCurve();
 		public Gradient RopeGradient = new Gradient();
 
@@ -178,7 +178,15 @@ namespace PP
 	/// </summary>
 	public class PPCurve
 	{
-		public AnimationCurve Curve = new AnimationCurve(new Keyframe(0f, 1f), new Keyframe(1f, 1f));
+		public AnimationCurve Curve;
+
+		public PPCurve() : this(1f) { }
+
+		// A constant curve.
+		public PPCurve(float value)
+		{
+			Curve = new AnimationCurve(new Keyframe(0f, value), new Keyframe(1f, value));
+		}
 
 		public float Evaluate(float t, PPNode node)
 		{

@@ -12,7 +12,6 @@ namespace PP
 		public class CP
 		{
 			public Vector3 Position;
-			public Vector3 Up;
 		}
 
 		public int Granularity = 8;
@@ -28,9 +27,10 @@ namespace PP
 			_lengths.Clear();
 		}
 
+		// The caller passes an up vector; the spline does not use it.
 		public CP AddControlPoint(Vector3 pos, Vector3 up)
 		{
-			CP cp = new CP { Position = pos, Up = up };
+			CP cp = new CP { Position = pos };
 			ControlPoints.Add(cp);
 			return cp;
 		}

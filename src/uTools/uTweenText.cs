@@ -19,10 +19,11 @@ namespace uTools{
 		/// Tween the value.
 		/// </summary>
 		
-		protected override void OnUpdate (float value, bool isFinished) { 
+		protected override void OnUpdate (float factor, bool isFinished) { 
+            value = from + factor * (to - from);
             // Rounded as a double to digits decimal places, so 2.456 with digits 2 shows 2.46.
             // Math.Round throws when digits is outside 0 to 15. ToString uses the current culture.
-            cacheText.text  = Math.Round(from + value * (to - from),digits).ToString();
+            cacheText.text  = Math.Round(value,digits).ToString();
 		}  
 		
 

@@ -240,7 +240,6 @@ namespace LuaInterface
             if (t.IsPrimitive) return lt == LuaType.Number;
             if (t == typeof(LuaFunction) || typeof(Delegate).IsAssignableFrom(t)) return lt == LuaType.Function || lt == LuaType.Nil || (lt == LuaType.UserData && t.IsInstanceOfType(LuaState.Get(L).ToUserObject(idx)));
             if (t == typeof(LuaTable)) return lt == LuaType.Table || lt == LuaType.Nil;
-            if (t.IsEnum && lt == LuaType.Number) return true;
             if (lt == LuaType.Nil) return !t.IsValueType;
             return lt == LuaType.UserData && t.IsInstanceOfType(LuaState.Get(L).ToUserObject(idx));
         }

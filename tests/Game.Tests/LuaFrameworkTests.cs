@@ -46,6 +46,26 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void LuaSignsInAndSchedulesNotificationsThroughTheBindings()
+        {
+            ResourceManager res;
+            StartLua(out res).DoFile("Logic/Game");
+            AppFacade.Instance.AddManager<GameManager>(ManagerName.Game);
+            Func<string> answered = () => (string)Util.CallMethod("Game", "answered")[0];
+            Util.CallMethod("Game", "login");
+            Assert.True(Engine.RunUntil(() => answered() != "", 10f));
+            Assert.Equal("10001", answered());
+            JavaStandIns.GameActivity.failure = "no network";
+            Util.CallMethod("Game", "login");
+            Assert.True(Engine.RunUntil(() => answered() != "", 10f));
+            Assert.Equal("no network", answered());
+
+            Util.CallMethod("Game", "notify");
+            Assert.Equal("30,86400,t,x", UnityAndroidNotification.scheduled[7]);
+            Assert.Contains("invalid arguments", Assert.Throws<LuaInterface.LuaException>(() => Util.CallMethod("Game", "notify", 1)).Message);
+        }
+
+        [Fact]
         public void JZLuaAndScene2LuaCallTheirLuaOnStartAndResViewOnDestroy()
         {
             ResourceManager res;

@@ -85,21 +85,34 @@ namespace Game.Tests
         [Fact]
         public void TrailsFollowTheNodesPositions()
         {
-            _data.RibbonTrailLen = new DFloat(1f);
-            PPRibbonTrailRenderer ribbon = Run(new PPRibbonTrailRenderer(_data), 30, new Vector3(0.1f, 0, 0));
-            float[] xs = Enumerable.Range(0, _data.RibbonTrailMaxElement * 2).Select(i => _mesh.Vertices[i].x).ToArray();
-            Assert.Equal(3f, xs.Max(), 3);
-            Assert.True(xs.Min() >= 2f - 1e-3f && xs.Min() < 2.9f);
-            Assert.All(_mesh.Vertices.Take(xs.Length), v => Assert.Equal(0f, v.z, 3));
+            // The ribbon's head is at x = 3, its elements RibbonTrailLen / (MaxElement - 2) apart
+            // behind it, half a unit to each side; its control element, with the default swing,
+            // moves none of them.
+            _data.RibbonTrailControlElement = true;
+            Run(new PPRibbonTrailRenderer(_data), 30, new Vector3(0.1f, 0, 0));
+            float[] xs = { 2.5f, 7 / 3f, 13 / 6f, 2f, 2f, 3f, 17 / 6f, 8 / 3f };
+            for (int k = 0; k < xs.Length; k++)
+            {
+                // Slot 4 is outside the chain from the head (slot 5) to the tail (slot 3).
+                float half = k == 4 ? 0f : 0.5f;
+                Near(new Vector3(xs[k], half, 0), _mesh.Vertices[2 * k]);
+                Near(new Vector3(xs[k], -half, 0), _mesh.Vertices[2 * k + 1]);
+            }
 
-            PPMesh shrinkMesh = new PPMesh();
-            _node.ParticleMesh = shrinkMesh;
-            _node.Position = Vector3.zero;
+            // The shrink trail runs from the head back to where the particle was reborn, which in
+            // world simulation is moved by the emitter's client position.
             _data.ShrinkTrailMaxElement = new DFloat(60f);
-            Run(new PPShrinkTrailRenderer(_data), 30, new Vector3(0, 0.1f, 0));
-            float[] ys = shrinkMesh.Vertices.Select(v => v.y).ToArray();
-            Assert.Equal(3f, ys.Max(), 2);
-            Assert.True(ys.Min() < 1f);
+            _node.Emitter.ClientPos = new Vector3(0, 0, 5);
+            foreach (PPLayer.ESimulatioSpace space in new[] { PPLayer.ESimulatioSpace.Local, PPLayer.ESimulatioSpace.World })
+            {
+                PPMesh shrinkMesh = new PPMesh();
+                _node.ParticleMesh = shrinkMesh;
+                _node.Position = Vector3.zero;
+                _node.Layer.SimulationSpace = space;
+                Run(new PPShrinkTrailRenderer(_data), 30, new Vector3(0, 0.1f, 0));
+                Near(new Vector3(0, 3, 0), (shrinkMesh.Vertices[0] + shrinkMesh.Vertices[1]) / 2);
+                Near(space == PPLayer.ESimulatioSpace.World ? new Vector3(0, 0, 5) : Vector3.zero, (shrinkMesh.Vertices[6] + shrinkMesh.Vertices[7]) / 2);
+            }
         }
 
         [Fact]

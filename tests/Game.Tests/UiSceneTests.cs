@@ -54,6 +54,8 @@ namespace Game.Tests
             Assert.Equal(530f, content.sizeDelta.y);
             scroller.AddItem(0);
             Assert.Equal(10, scroller.DataCount);
+            scroller.DataCount = 0;
+            Assert.Equal(0f, content.sizeDelta.y);
         }
 
         [Fact]
@@ -79,6 +81,10 @@ namespace Game.Tests
             grid.OnValueChange(Vector2.zero);
             Assert.Equal(new[] { 6, 7 }, shown.Keys.OrderBy(k => k));
             Assert.Single(content.GetComponentsInChildren<UIEnhancedMultiScrollIndex>(true), i => !i.IsActive && !i.gameObject.activeSelf);
+
+            content.anchoredPosition = Vector2.zero;
+            grid.DataCount = 3;
+            Assert.Equal(new[] { 0, 1, 2 }, content.GetComponentsInChildren<UIEnhancedMultiScrollIndex>().Select(i => i.Index).OrderBy(i => i));
         }
 
         [Fact]
@@ -295,6 +301,7 @@ namespace Game.Tests
             Assert.Equal("150", label.text);
             Frames(40);
             Assert.Equal("200", label.text);
+            Assert.Equal(200f, count.value);
         }
 
         [Fact]
@@ -331,7 +338,7 @@ namespace Game.Tests
                     local listener = EventTriggerListener.Get(go)
                     listener.onClick = listener.onClick + function(g) clicks = clicks + 1 end
                     local adapter = EventTriggerAdapter.Get(go)
-                    adapter.onDown = adapter.onDown + function(g) clicks = clicks + 10 end
+                    adapter.onSelect = adapter.onSelect + function(g) clicks = clicks + 10 end
                     tween.to = {x = 7, y = 8, z = 9}
                     tween:SetCurrentValueToEnd()
                     text.from = 5
@@ -343,7 +350,7 @@ namespace Game.Tests
                 Assert.Equal(new Vector2(7, 8), go.GetComponent<RectTransform>().anchoredPosition);
                 Assert.Equal(5f, text.from);
                 EventTriggerListener.Get(go).OnPointerClick(new PointerEventData());
-                EventTriggerAdapter.Get(go).OnPointerDown(new PointerEventData());
+                EventTriggerAdapter.Get(go).OnSelect(new BaseEventData());
                 Assert.Equal(11.0, lua.GetFunction("count").Call()[0]);
             }
         }
