@@ -15,9 +15,10 @@ namespace Example
         }
 
         // The common GUI that GameManager drives: the alert with its button, and the loading spinner.
+        // GameManager keeps it for its whole life, so it is kept across scene loads.
         public static GameObject CommonGUI()
         {
-            GameObject gui = new GameObject("CommonGUI", typeof(RectTransform), typeof(Canvas));
+            GameObject gui = new GameObject("CommonGUI", typeof(RectTransform), typeof(Canvas), typeof(DontDestroyOnLoad));
             GameObject alert = Child(gui, "Alert", typeof(RectTransform));
             Child(alert, "MessageText", typeof(RectTransform), typeof(Text));
             GameObject button = Child(alert, "ConfirmBtn", typeof(RectTransform), typeof(Image), typeof(Button));

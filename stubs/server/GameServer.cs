@@ -100,6 +100,9 @@ namespace GameServer
                     resource_url = Url + s.ResourcePath,
                     resource_version = s.ResourceVersion,
                     language = s.Language,
+                    r18 = s.R18,
+                    login_type = s.LoginType,
+                    in_review = s.InReview,
                     logs_url = Url + "log",
                 },
             });

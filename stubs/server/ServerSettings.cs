@@ -19,6 +19,9 @@ namespace GameServer
         public string ClientVersion { get; set; } = "1.0.0";
         public string UpdateUrl { get; set; } = "https://example.invalid/update";
         public string Language { get; set; } = "ja";
+        public bool R18 { get; set; }
+        public int LoginType { get; set; }
+        public bool InReview { get; set; }
 
         // Resource files under another path than res/ (a wrong one makes the resource setup fail),
         // and bundles whose files are answered 404 though the hash map lists them.

@@ -35,6 +35,27 @@ namespace Game.Tests
 
         static void Confirm() { GameObject.Find("CommonGUI/Alert/ConfirmBtn").GetComponent<Button>().onClick.Invoke(); }
 
+        // The alert's button runs the step again: the alert closes, and the step's alert comes back.
+        static void Retry(string alert)
+        {
+            Confirm();
+            Assert.Null(Alert());
+            Assert.True(Engine.RunUntil(() => Alert() == alert, 10f));
+        }
+
+        // A scene that holds the loading view.
+        static LoadingView LoadingScene()
+        {
+            GameObject go = new GameObject("Loading");
+            go.SetActive(false);
+            LoadingView view = go.AddComponent<LoadingView>();
+            view.proTxt = new GameObject("Pro").AddComponent<Text>();
+            view.tipsTxt = new GameObject("Tips").AddComponent<Text>();
+            view.processBar = new GameObject("Bar").AddComponent<Slider>();
+            go.SetActive(true);
+            return view;
+        }
+
         void Boot()
         {
             SceneManager.LoadScene("main");
@@ -44,16 +65,27 @@ namespace Game.Tests
         [Fact]
         public void TheBootRunsFromTheSplashToTheGame()
         {
+            GameServer.ServerSettings settings = Server.Settings;
+            settings.ResourceVersion = 2;
+            settings.ClientVersion = "1.2.0";
+            settings.Language = "tc";
+            settings.R18 = true;
+            settings.LoginType = 3;
+            settings.InReview = true;
             Boot();
             Main main = GameObject.Find("Main").GetComponent<Main>();
             Assert.True(Engine.RunUntil(() => GameObject.Find("SplashScreen/Logo") != null, 5f));
             Assert.True(Engine.RunUntil(Running, 30f));
             Assert.True(LoginWrap._loginInit);
+            Assert.Equal(Server.Url, AppConst.AccountUrl);
             Assert.Equal(Server.Url + "res/", AppConst.ResUrl);
-            Assert.Equal(1, AppConst.ResourceVersion);
+            Assert.Equal(2, AppConst.ResourceVersion);
             Assert.Equal(Server.Url + "log", AppConst.RemoteLogUrl);
-            Assert.Contains("ja", AppFacade.Instance.GetManager<ResourceManager>("ResourceManager").activeVariants);
-            Assert.Equal(Server.Url + "?v=1.0.0", main.GetRouterUrl());
+            Assert.True(AppConst.EnableH);
+            Assert.Equal(3, AppConst.LoginType);
+            Assert.True(AppConst.InReview);
+            Assert.Contains("tc", AppFacade.Instance.GetManager<ResourceManager>("ResourceManager").activeVariants);
+            Assert.Equal(Server.Url + "?v=1.2.0", main.GetRouterUrl());
             Assert.NotNull(AppFacade.Instance.GetManager<ObjectPoolManager>("ObjectPoolManager"));
             Assert.NotNull(AppFacade.Instance.GetManager<TimerManager>("TimeManager"));
         }
@@ -69,28 +101,21 @@ namespace Game.Tests
 
             settings.RouterStatus = 200;
             settings.RouterBody = "";
-            Confirm();
-            Assert.True(Engine.RunUntil(() => Alert() == "サーバーに接続できませんでした。", 10f));
+            Retry("サーバーに接続できませんでした。");
             settings.RouterBody = "[1, 2]";
-            Confirm();
-            Assert.True(Engine.RunUntil(() => Alert() == "サーバーに接続できませんでした。", 10f));
+            Retry("サーバーに接続できませんでした。");
 
             settings.RouterBody = null;
             settings.Message = "Maintenance until 15:00";
-            Confirm();
-            Assert.True(Engine.RunUntil(() => Alert() == "Maintenance until 15:00", 10f));
+            Retry("Maintenance until 15:00");
 
-            settings.Message = "";
-            settings.Language = "tc";
-            settings.ResourcePath = "nothing/";
-            Confirm();
-            Assert.True(Engine.RunUntil(() => Alert() == "資源準備失敗。", 10f));
+            // The router names a resource version that the server does not hold yet.
+            settings.RouterBody = "{\"data\": {\"message\": \"\", \"force_update\": {\"update\": false, \"version\": \"1.0.0\"}, \"resource_url\": \"" + Server.ResUrl + "\", \"resource_version\": 9, \"language\": \"tc\"}}";
+            Retry("資源準備失敗。");
 
-            Server.Settings.ResourcePath = "res/";
-            AppConst.ResUrl = Server.ResUrl;
+            settings.ResourceVersion = 9;
             settings.BrokenBundles = new[] { "lua.unity3d" };
-            Confirm();
-            Assert.True(Engine.RunUntil(() => Alert() == "遊戲資料讀取失敗。", 10f));
+            Retry("遊戲資料讀取失敗。");
 
             settings.BrokenBundles = new string[0];
             Confirm();
@@ -123,17 +148,23 @@ namespace Game.Tests
             Assert.Equal(1, MainApplication.exitAlertsShown);
         }
 
+        // The game's loading view goes to the scene its view names, which holds Exit: the common GUI
+        // lives through the scene changes, and Exit boots the game again from the router.
         [Fact]
-        public void ExitReturnsToTheTitleAndBootsAgainFromTheRouter()
+        public void ReturnToTitleThroughTheLoadingViewBootsAgain()
         {
             Boot();
             Assert.True(Engine.RunUntil(Running, 30f));
+            Engine.RegisterScene("loading", () => LoadingScene());
+            Engine.RegisterScene("battle", () => new GameObject("Exit").AddComponent<Exit>());
             GameObject keep = new GameObject("Keep");
             keep.AddComponent<DontDestroyOnLoad>();
             AppConst.AppLanguage = "tc";
             GameManager oldGame = AppFacade.Instance.GetManager<GameManager>("GameManager");
 
-            new GameObject("Exit").AddComponent<Exit>();
+            SceneManager.LoadScene("loading");
+            oldGame.ShowAlert("after the scene change", false, null);
+            Assert.Equal("after the scene change", Alert());
             Assert.True(Engine.RunUntil(() => oldGame == null, 10f));
             Assert.True(Engine.RunUntil(() => AppConst.AppLanguage == "ja" && GameObject.Find("Main") != null, 10f));
             Assert.True(keep != null);
@@ -149,13 +180,7 @@ namespace Game.Tests
             StartLua(out res);
             bool built = false;
             Engine.RegisterScene("battle", () => built = true);
-            GameObject go = new GameObject("Loading");
-            go.SetActive(false);
-            LoadingView view = go.AddComponent<LoadingView>();
-            view.proTxt = new GameObject("Pro").AddComponent<Text>();
-            view.tipsTxt = new GameObject("Tips").AddComponent<Text>();
-            view.processBar = new GameObject("Bar").AddComponent<Slider>();
-            go.SetActive(true);
+            LoadingView view = LoadingScene();
 
             Frames(20);
             Assert.StartsWith("小提示", view.tipsTxt.text);
