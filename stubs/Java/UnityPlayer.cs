@@ -24,7 +24,6 @@ namespace JavaStandIns
 
         public static readonly string deviceId = Guid.NewGuid().ToString("N");
         AndroidJavaProxy _listener;
-        public string userId { get; private set; }
 
         public void initSDK(AndroidJavaProxy listener)
         {
@@ -42,15 +41,13 @@ namespace JavaStandIns
         {
             Debug.Log("[Java] logoutPlatform");
             if (failure != null) { Answer("onLogout", "logout_fail", Msg(failure)); return; }
-            userId = null;
             Answer("onLogout", "logut_success", string.Empty);
         }
 
         void AnswerAccount(string method)
         {
             if (failure != null) { Answer(method, -1, Msg(failure), "", "", "", "", "", ""); return; }
-            userId = "10001";
-            Answer(method, 1, string.Empty, "open-" + deviceId, userId, "Player", "Player Name", "loid-" + userId, Guid.NewGuid().ToString("N"));
+            Answer(method, 1, string.Empty, "open-" + deviceId, "10001", "Player", "Player Name", "loid-10001", Guid.NewGuid().ToString("N"));
         }
 
         static string Msg(string text) { return "{\"msg\":\"" + text.Replace("\"", "\\\"") + "\"}"; }

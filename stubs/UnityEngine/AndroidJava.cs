@@ -96,9 +96,7 @@ namespace UnityEngine
     // A C# object that Java calls through an interface: methods are found by name on the subclass.
     public class AndroidJavaProxy
     {
-        public readonly string javaInterfaceName;
-
-        public AndroidJavaProxy(string javaInterface) { javaInterfaceName = javaInterface; }
+        public AndroidJavaProxy(string javaInterface) { }
 
         public virtual object Invoke(string methodName, object[] args)
         {

@@ -39,35 +39,24 @@ namespace UnityEngine
         }
     }
 
-    // Kept in memory and saved as JSON under the persistent data folder.
+    // Kept in memory.
     public static class PlayerPrefs
     {
         static Dictionary<string, JsonElement> _values;
-
-        static string FilePath { get { return Path.Combine(Application.persistentDataPath, "PlayerPrefs.json"); } }
 
         static Dictionary<string, JsonElement> Values
         {
             get
             {
-                if (_values == null)
-                    _values = File.Exists(FilePath)
-                        ? JsonSerializer.Deserialize<Dictionary<string, JsonElement>>(File.ReadAllText(FilePath))
-                        : new Dictionary<string, JsonElement>();
+                if (_values == null) _values = new Dictionary<string, JsonElement>();
                 return _values;
             }
         }
 
         static void Set(string key, object value) { Values[key] = JsonSerializer.SerializeToElement(value); }
 
-        public static void SetInt(string key, int value) { Set(key, value); }
         public static void SetFloat(string key, float value) { Set(key, value); }
         public static void SetString(string key, string value) { Set(key, value); }
-
-        public static int GetInt(string key, int defaultValue = 0)
-        {
-            return Values.TryGetValue(key, out JsonElement e) && e.ValueKind == JsonValueKind.Number && e.TryGetInt32(out int v) ? v : defaultValue;
-        }
 
         public static float GetFloat(string key, float defaultValue = 0f)
         {
@@ -81,7 +70,6 @@ namespace UnityEngine
 
         public static bool HasKey(string key) { return Values.ContainsKey(key); }
         public static void DeleteAll() { Values.Clear(); }
-        public static void Save() { File.WriteAllText(FilePath, JsonSerializer.Serialize(Values)); }
 
         internal static void Reset() { _values = null; }
     }

@@ -51,13 +51,11 @@ namespace UnityEngine
     {
         public Color color;
         public float time;
-        public GradientColorKey(Color col, float time) { color = col; this.time = time; }
     }
 
     public struct GradientAlphaKey
     {
         public float alpha, time;
-        public GradientAlphaKey(float alpha, float time) { this.alpha = alpha; this.time = time; }
     }
 
     // Linear between keys; with no keys it is opaque white.
@@ -65,12 +63,6 @@ namespace UnityEngine
     {
         public GradientColorKey[] colorKeys = new GradientColorKey[0];
         public GradientAlphaKey[] alphaKeys = new GradientAlphaKey[0];
-
-        public void SetKeys(GradientColorKey[] colorKeys, GradientAlphaKey[] alphaKeys)
-        {
-            this.colorKeys = colorKeys;
-            this.alphaKeys = alphaKeys;
-        }
 
         public Color Evaluate(float time)
         {
@@ -212,8 +204,6 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Collider collider;
-        public Vector3 point;
-        public float distance;
         public Transform transform { get { return collider == null ? null : collider.transform; } }
     }
 
@@ -246,7 +236,7 @@ namespace UnityEngine
                     }
                     if (miss || tmin >= best) continue;
                     best = tmin;
-                    hitInfo = new RaycastHit { collider = box, distance = tmin, point = ray.origin + ray.direction * tmin };
+                    hitInfo = new RaycastHit { collider = box };
                 }
             }
             return hitInfo.collider != null;

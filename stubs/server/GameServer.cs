@@ -120,7 +120,7 @@ namespace GameServer
                 if (!isManifest && Array.Exists(Settings.BrokenBundles, b => Resources.HashNameOf(b) == stem)) bundle = null;
                 return bundle == null ? Results.NotFound() : Results.Bytes(bundle, "application/octet-stream");
             }
-            if (ext == ".txt" && isManifest) return Results.Text(Resources.HashMap);
+            if (ext == ".txt" && isManifest) return Results.Text(Resources.HashMap(Settings.WrongCrcBundles));
             return Results.NotFound();
         }
 

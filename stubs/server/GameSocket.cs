@@ -14,8 +14,6 @@ namespace GameServer
     {
         readonly ConcurrentDictionary<WebSocket, SemaphoreSlim> _sockets = new ConcurrentDictionary<WebSocket, SemaphoreSlim>();
 
-        public int OpenCount { get { return _sockets.Count; } }
-
         public async Task Serve(WebSocket socket)
         {
             _sockets[socket] = new SemaphoreSlim(1, 1);

@@ -19,9 +19,9 @@ namespace GameServer
 
         readonly Dictionary<string, byte[]> _bundlesByHashName = new Dictionary<string, byte[]>();
         readonly Dictionary<string, string> _hashNames = new Dictionary<string, string>();
+        readonly List<(string name, uint crc, int size)> _hashMap = new List<(string name, uint crc, int size)>();
 
         public byte[] ManifestBundle { get; private set; }
-        public string HashMap { get; private set; }
 
         public ResourceFiles(string resFolder)
         {
@@ -36,7 +36,6 @@ namespace GameServer
                 }
 
             StringBuilder manifest = new StringBuilder();
-            StringBuilder hashMap = new StringBuilder();
             foreach (string folder in Directory.GetDirectories(resFolder).OrderBy(f => f, StringComparer.Ordinal))
             {
                 string name = Path.GetFileName(folder);
@@ -49,10 +48,19 @@ namespace GameServer
                 string deps;
                 dependencies.TryGetValue(name, out deps);
                 manifest.Append(name).Append('|').Append(hash).Append('|').Append(deps).Append('|').Append(name.EndsWith(BundleExtName) ? "0" : "1").Append('\n');
-                hashMap.Append(name).Append('|').Append(hash).Append('|').Append(Crc32.HashToUInt32(bundle)).Append('|').Append(bundle.Length).Append('\n');
+                _hashMap.Add((name, Crc32.HashToUInt32(bundle), bundle.Length));
             }
             ManifestBundle = Zip(new[] { ("AssetBundleManifest", Encoding.UTF8.GetBytes(manifest.ToString())) });
-            HashMap = hashMap.ToString();
+        }
+
+        // The hash map text, "name|hashName|crc|size" a line; the bundles named get a crc that does
+        // not match their bytes.
+        public string HashMap(string[] wrongCrcBundles)
+        {
+            StringBuilder text = new StringBuilder();
+            foreach ((string name, uint crc, int size) in _hashMap)
+                text.Append(name).Append('|').Append(_hashNames[name]).Append('|').Append(Array.IndexOf(wrongCrcBundles, name) >= 0 ? crc ^ 1 : crc).Append('|').Append(size).Append('\n');
+            return text.ToString();
         }
 
         public string HashNameOf(string bundleName)

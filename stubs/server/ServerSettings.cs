@@ -24,9 +24,11 @@ namespace GameServer
         public bool InReview { get; set; }
 
         // Resource files under another path than res/ (a wrong one makes the resource setup fail),
-        // and bundles whose files are answered 404 though the hash map lists them.
+        // bundles whose files are answered 404 though the hash map lists them, and bundles that the
+        // hash map lists with a crc that does not match their bytes.
         public string ResourcePath { get; set; } = "res/";
         public string[] BrokenBundles { get; set; } = new string[0];
+        public string[] WrongCrcBundles { get; set; } = new string[0];
 
         public static ServerSettings Load(string contentFolder)
         {

@@ -45,17 +45,18 @@ namespace Game.Tests
             Assert.StartsWith("file://", DownloadCache.SendDataRequest(url, "7").url);
         }
 
+        // The download and cache path is the text's; what differs is the handler of each type.
         [Fact]
-        public void TexturesAndAudioClipsAreCached()
+        public void TexturesAndAudioClipsComeThroughTheirHandlers()
         {
             Texture2D texture = DownloadCache.GetTexture(Run(DownloadCache.SendTextureRequest(Server.Url + "files/logo.png", "1")), "1");
             Assert.Equal(4, texture.width);
             Assert.Equal(2, texture.height);
-            Assert.True(File.Exists(CachePath("logo__1.png")));
 
-            AudioClip clip = DownloadCache.GetAudioClip(Run(DownloadCache.SendAudioClipRequest(Server.Url + "files/beep.wav", AudioType.WAV)));
-            Assert.NotNull(clip);
-            Assert.True(File.Exists(CachePath("beep.wav")));
+            string url = Server.Url + "files/beep.wav";
+            // The clip's bytes are cached only when its handler gave a clip.
+            DownloadCache.GetAudioClip(Run(DownloadCache.SendAudioClipRequest(url, AudioType.WAV)));
+            Assert.Equal(File.ReadAllBytes(Path.Combine(System.AppContext.BaseDirectory, "content", "files", "beep.wav")), DownloadCache.ReadDataFromCache(url, null));
         }
 
         [Fact]

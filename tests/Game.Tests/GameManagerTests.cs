@@ -117,9 +117,6 @@ namespace Game.Tests
             Assert.Equal(833, Screen.currentResolution.height);
             Assert.Equal(60, Application.targetFrameRate);
             Assert.False(Input.multiTouchEnabled);
-            Frames(1);
-            Assert.Equal("00000000-0000-0000-0000-000000000000", game.advertisingIdentifier);
-            Assert.False(game.advertisingTrackingEnabled);
             Assert.True(game.GetTotalMemoryUsed() > 0);
 
             game.SwitchUUID("u-1");

@@ -41,7 +41,7 @@ namespace Game.Tests
             Assert.Equal(new[] { "common.unity3d", "ui.unity3d" }, _res.QueryBundleDependencies("ui.unity3d", true, false));
             Assert.Equal(new[] { "ui.unity3d" }, _res.QueryBundleNamesWithIncludePatterns(new[] { "ui*" }));
             Assert.Equal(4, _res.QueryBundleNamesWithExcludePatterns(new[] { "ui*" }).Length);
-            Assert.True(_res.QueryBundleSize("lua.unity3d") > 0);
+            Assert.Equal(Server.Resources.GetBundle(Server.Resources.HashNameOf("lua.unity3d")).Length, _res.QueryBundleSize("lua.unity3d"));
             Assert.StartsWith(Server.ResUrl, _res.GetBundleDownloadUrl("lua.unity3d"));
         }
 
@@ -170,26 +170,21 @@ namespace Game.Tests
             Assert.True(built);
         }
     
-        // The bundle format's rules the loads rest on: a wrong crc fails the request, a cached
-        // bundle is served from the cache without the server.
+        // A hash map entry whose crc does not match its bundle fails the load; a cached bundle loads
+        // without the server.
         [Fact]
         public void AWrongCrcFailsABundleAndACachedOneNeedsNoServer()
         {
+            Server.Settings.WrongCrcBundles = new[] { "ui.unity3d" };
             Setup();
-            string url = _res.GetBundleDownloadUrl("common.unity3d");
-            Hash128 hash = _res.assetBundleManifest.GetAssetBundleHash("common.unity3d");
-            UnityEngine.Networking.UnityWebRequest bad = UnityEngine.Networking.UnityWebRequest.GetAssetBundle(url, hash, 1u);
-            Wait(bad.Send());
-            Assert.True(bad.isError);
-            Assert.Null(UnityEngine.Networking.DownloadHandlerAssetBundle.GetContent(bad));
-            Assert.False(Caching.IsVersionCached(url, hash));
+            Assert.False(Run(cb => _res.LoadBundle("ui.unity3d", false, cb, null)).ok);
+            Assert.False(_res.QueryBundleCached(_res.GetBundleDownloadUrl("ui.unity3d"), _res.assetBundleManifest.GetAssetBundleHash("ui.unity3d")));
 
             Assert.True(Run(cb => _res.LoadBundle("common.unity3d", false, cb, null)).ok);
+            _res.UnloadBundle(_res.GetLoadedBundle("common.unity3d"));
             Server.DisposeAsync().AsTask().Wait();
-            UnityEngine.Networking.UnityWebRequest cached = UnityEngine.Networking.UnityWebRequest.GetAssetBundle(url, hash, 0u);
-            Wait(cached.Send());
-            Assert.False(cached.isError);
-            Assert.NotNull(UnityEngine.Networking.DownloadHandlerAssetBundle.GetContent(cached).LoadAsset("readme"));
+            Assert.True(Run(cb => _res.LoadBundle("common.unity3d", false, cb, null)).ok);
+            Assert.Equal("common\n", ((TextAsset)_res.LoadAsset("common.unity3d", "readme", typeof(TextAsset))).text);
         }
     }
 }

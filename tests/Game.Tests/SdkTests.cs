@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Facebook.Unity;
 using Firebase.Analytics;
 using JavaStandIns;
@@ -111,6 +112,7 @@ namespace Game.Tests
             Assert.Contains("onReward(tx-5,gem,3,boss)", DataSenseAnalysisCenter.calls);
 
             // Every other log call reaches its services.
+            int dataSense = DataSenseAnalysisCenter.calls.Count, firebase = FirebaseAnalytics.events.Count;
             AnalyticMgr.logSignOut();
             AnalyticMgr.logPurchaseRequest("tx-6", "gem_10", "1.99", "USD", "10", "gem");
             AnalyticMgr.logPurchase("tx-6", "gem_10", "1.99", "USD", "10", "gem");
@@ -126,10 +128,12 @@ namespace Game.Tests
             AnalyticMgr.logEvent("open_shop");
             AnalyticMgr.logEventWithParam("tab", "name", "weapons");
             AnalyticMgr.logEventWithParam("sound", "on", true);
+            Assert.Equal(new[] { "onSignOut()", "onChargeRequest(tx-6,google,gem_10,1.99,USD,10,gem)", "onChargeSucess(tx-6,google,gem_10,1.99,USD,10,gem)",
+                "setLevel(7)", "setAccountName(Ann)", "onEvent(EVENT_TUTORIAL_COMPLETE,{EVENT_TUTORIAL_COMPLETE=1})", "onPurchase(gem,2,sword,1)",
+                "obtain(sword,1,shop)", "onUse(potion,1,battle)", "onBegin(m1)", "onCompleted(m1)", "onFailed(m2,timeout)" }, DataSenseAnalysisCenter.calls.Skip(dataSense));
+            Assert.Equal(new[] { "ecommerce_purchase(item_id=gem_10,currency=USD,price=1.99)", "EVENT_LEVEL(EVENT_LEVEL=7)", "EVENT_USER_NAME(EVENT_USER_NAME=Ann)",
+                "EVENT_TUTORIAL_COMPLETE", "open_shop", "tab(name=weapons)", "sound(on=True)" }, FirebaseAnalytics.events.Skip(firebase));
             Assert.Contains("payment(gem_10,1,USD,1.99)", Partytrack.events);
-            Assert.Contains("onChargeSucess(tx-6,google,gem_10,1.99,USD,10,gem)", DataSenseAnalysisCenter.calls);
-            Assert.Contains("onFailed(m2,timeout)", DataSenseAnalysisCenter.calls);
-            Assert.Contains("open_shop", FirebaseAnalytics.events);
         }
 
         [Fact]
@@ -143,7 +147,9 @@ namespace Game.Tests
             PurchaseWrap.confirmPay = (server, role, order, receipt) => confirmed.Add(server + "|" + role + "|" + order);
             PurchaseWrap.InitializePurchasing("s1", "r1", new[] { "gem_10", "com.game.gem10" });
             Assert.True(Engine.RunUntil(() => ready, 5f));
-            Assert.Equal("0", PurchaseWrap.GetlocalizedPriceWithID("gem_10"));
+            StandInStore.SetPrice("gem_10", 1.99m, "USD");
+            Assert.Equal("1.99", PurchaseWrap.GetlocalizedPriceWithID("gem_10"));
+            Assert.Equal("USD", PurchaseWrap.GetCurrencyCodeWithID("gem_10"));
             Assert.Equal(string.Empty, PurchaseWrap.GetlocalizedPriceWithID("nothing"));
 
             PurchaseWrap.Pay("gem_10", "order-1");

@@ -19,19 +19,19 @@ namespace Game.Tests
             EventTriggerListener listener = EventTriggerListener.Get(button);
             Assert.Same(listener, EventTriggerListener.Get(button));
             List<string> got = new List<string>();
-            listener.onClick += go => got.Add("click");
-            listener.onDown += go => got.Add("down");
-            listener.onEnter += go => got.Add("enter");
-            listener.onExit += go => got.Add("exit");
-            listener.onUp += go => got.Add("up");
-            listener.onSelect += go => got.Add("select");
-            listener.onUpdateSelect += go => got.Add("update");
-            listener.onDrag += (go, e) => got.Add("drag");
-            listener.onEndDrag += (go, e) => got.Add("end");
+            listener.onClick += go => got.Add("click " + go.name);
+            listener.onDown += go => got.Add("down " + go.name);
+            listener.onEnter += go => got.Add("enter " + go.name);
+            listener.onExit += go => got.Add("exit " + go.name);
+            listener.onUp += go => got.Add("up " + go.name);
+            listener.onSelect += go => got.Add("select " + go.name);
+            listener.onUpdateSelect += go => got.Add("update " + go.name);
+            listener.onDrag += (go, e) => got.Add(e == Pointer ? "drag " + go.name : "drag");
+            listener.onEndDrag += (go, e) => got.Add(e == Pointer ? "end " + go.name : "end");
             listener.OnPointerEnter(Pointer); listener.OnPointerDown(Pointer); listener.OnPointerUp(Pointer);
             listener.OnPointerClick(Pointer); listener.OnPointerExit(Pointer); listener.OnSelect(Pointer);
             listener.OnUpdateSelected(Pointer); listener.OnDrag(Pointer); listener.OnEndDrag(Pointer);
-            Assert.Equal(new[] { "enter", "down", "up", "click", "exit", "select", "update", "drag", "end" }, got);
+            Assert.Equal(new[] { "enter Button", "down Button", "up Button", "click Button", "exit Button", "select Button", "update Button", "drag Button", "end Button" }, got);
 
             GameObject other = new GameObject("Other");
             EventTriggerListener.addClickByObj(other, button);
@@ -39,7 +39,7 @@ namespace Game.Tests
             got.Clear();
             listener.OnPointerClick(Pointer);
             EventTriggerListener.Get(other).OnPointerClick(Pointer);
-            Assert.Equal(new[] { "click" }, got);
+            Assert.Equal(new[] { "click Other" }, got);
         }
 
         [Fact]

@@ -256,6 +256,7 @@ namespace Game.Tests
             image.traditionalChineseLanguage = new LocalizedImage.LocalizedImageSetting { localizedImage = tc };
             image.japaneseLanguage = new LocalizedImage.LocalizedImageSetting { localizedImage = ja };
             LocalizedWebGLNativeInputField field = Inactive<LocalizedWebGLNativeInputField>(new GameObject("Name", typeof(WebGLNativeInputField)));
+            field.traditionalChineseLanguage = new LocalizedWebGLNativeInputField.LocalizedWebGLNativeInputFieldSetting { localizedDialogTitle = "輸入名稱" };
             text.gameObject.SetActive(true);
             image.gameObject.SetActive(true);
             field.gameObject.SetActive(true);
@@ -263,7 +264,7 @@ namespace Game.Tests
             Assert.Equal(20, text.GetComponent<Text>().fontSize);
             Assert.Same(tc, image.GetComponent<Image>().sprite);
             Assert.Equal(new Vector2(30, 10), image.GetComponent<RectTransform>().sizeDelta);
-            Assert.Equal("Input Text", field.GetComponent<WebGLNativeInputField>().m_DialogTitle);
+            Assert.Equal("輸入名稱", field.GetComponent<WebGLNativeInputField>().m_DialogTitle);
 
             AppConst.AppLanguage = "en";
             LocalizedText english = Inactive<LocalizedText>(new GameObject("Title2", typeof(Text)));

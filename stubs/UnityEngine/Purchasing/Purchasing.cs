@@ -1,6 +1,7 @@
 // Stand-in for Unity IAP (UnityEngine.Purchasing): a plain billing store. It answers unpaid: a
 // purchase fails with PaymentDeclined, unless a test's own call (StandInStore.PayNextPurchase)
-// makes the next one go through.
+// makes the next one go through. Products have no price unless a test's own call
+// (StandInStore.SetPrice) gives one.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -91,17 +92,21 @@ namespace UnityEngine.Purchasing
         internal ProductDefinition(string id, string storeSpecificId, ProductType type) { this.id = id; this.storeSpecificId = storeSpecificId; this.type = type; }
     }
 
-    // The stand-in store has no prices: every product is 0 with no currency.
+    // A product's price as the store gives it: 0 with no currency unless StandInStore.SetPrice set one.
     public sealed class ProductMetadata
     {
-        public decimal localizedPrice { get { return 0m; } }
-        public string localizedPriceString { get { return "0"; } }
-        public string isoCurrencyCode { get { return string.Empty; } }
+        readonly string _id;
+
+        internal ProductMetadata(string id) { _id = id; }
+
+        public decimal localizedPrice { get { return StandInStore.PriceOf(_id).price; } }
+        public string localizedPriceString { get { return localizedPrice.ToString(); } }
+        public string isoCurrencyCode { get { return StandInStore.PriceOf(_id).currency; } }
     }
 
     public sealed class Product
     {
-        internal Product(ProductDefinition definition) { this.definition = definition; metadata = new ProductMetadata(); }
+        internal Product(ProductDefinition definition) { this.definition = definition; metadata = new ProductMetadata(definition.id); }
 
         public ProductDefinition definition { get; private set; }
         public ProductMetadata metadata { get; private set; }
@@ -138,11 +143,20 @@ namespace UnityEngine.Purchasing
     public sealed class StandInStore : IStoreController, IExtensionProvider, IAppleExtensions
     {
         static bool _payNext;
+        static readonly Dictionary<string, (decimal price, string currency)> _prices = new Dictionary<string, (decimal price, string currency)>();
 
-        static StandInStore() { Engine.OnReset += () => _payNext = false; }
+        static StandInStore() { Engine.OnReset += () => { _payNext = false; _prices.Clear(); }; }
 
         // A test's own call: the next purchase is paid.
         public static void PayNextPurchase() { _payNext = true; }
+
+        // A test's own call: the product has this price in this currency.
+        public static void SetPrice(string productId, decimal price, string currencyCode) { _prices[productId] = (price, currencyCode); }
+
+        internal static (decimal price, string currency) PriceOf(string productId)
+        {
+            return _prices.TryGetValue(productId, out (decimal price, string currency) p) ? p : (0m, string.Empty);
+        }
 
         readonly IStoreListener _listener;
 
@@ -167,7 +181,7 @@ namespace UnityEngine.Purchasing
                 }
                 // A Google Play receipt: the payload carries the purchase data with the developer payload.
                 string order = "GPA." + Guid.NewGuid().ToString("N").Substring(0, 16);
-                string json = "{\"orderId\":\"" + order + "\",\"productId\":\"" + product.definition.storeSpecificId + "\",\"developerPayload\":\"" + payload + "\"}";
+                string json = "{\"orderId\":\"" + order + "\",\"productId\":\"" + product.definition.storeSpecificId + "\",\"developerPayload\":" + Quote(payload) + "}";
                 string inner = "{\"json\":" + Quote(json) + ",\"signature\":\"\"}";
                 product.receipt = "{\"Store\":\"GooglePlay\",\"TransactionID\":\"" + order + "\",\"Payload\":" + Quote(inner) + "}";
                 _listener.ProcessPurchase(new PurchaseEventArgs(product));

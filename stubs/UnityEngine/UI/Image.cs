@@ -168,6 +168,5 @@ namespace UnityEngine.UI
 
     public class InputField : Selectable
     {
-        public string text = string.Empty;
     }
 }
