@@ -249,9 +249,10 @@ namespace LuaFramework {
             if (connection != null && connection.isReady) {
                 Debug.Log("<NetworkManager> heart beat ping");
                 connection.sendHeartBeatPing();
-                // _heartBeatTimer is not reset here; the pong resets it. With the defaults, a ping
-                // goes out after 25 s, and the link is declared dead if no pong arrives within the
-                // following 5 s.
+                // The interval restarts at each ping, and the pong resets it again. With the
+                // defaults, a ping goes out after 25 s, and the link is declared dead if no pong
+                // arrives within the following 5 s.
+                _heartBeatTimer = 0f;
                 _heartBeatTimeoutRemain = heartBeatTimeout;
             }
         }
@@ -349,9 +350,11 @@ namespace LuaFramework {
                     // close connection
                     connection = null;
 
-                    // A connect() that fails outright ends reconnection at once, whatever retries
-                    // remain.
-                    reconnectFail();
+                    if (autoReconnect && _currentAutoReconnectRetryCount < autoReconnectRetryCount) {
+                        needReconnect();
+                    } else {
+                        reconnectFail();
+                    }
                     return false;
                 }
             } else {
@@ -627,7 +630,7 @@ namespace LuaFramework {
                     }
                 } else {
                     _heartBeatTimer += Time.unscaledDeltaTime;
-                    if (_heartBeatTimer >= heartBeatFrequency) {
+                    if (heartBeatFrequency > 0f && _heartBeatTimer >= heartBeatFrequency) {
                         connectionHeartBeat();
                     }
                 }
@@ -646,6 +649,8 @@ namespace LuaFramework {
                         r.callback(r, r.response.message, r.response.errorID, r.response.connectionError);
                     }
 
+                    // The callback may have queued a request ahead of this one, so it is found again.
+                    i = requests.IndexOf(r);
                     requests.RemoveAt(i);
                     i--;
 

@@ -236,7 +236,7 @@ namespace LuaFramework
                     request.response = new Response()
                     {
                         finished = true,
-                        connectionError = null,
+                        connectionError = new InvalidMessageException("send request invalid"),
                         errorID = NetworkPushManager.kInvalidMessageID,
                     };
                 }
@@ -259,7 +259,9 @@ namespace LuaFramework
             // send heart beat ping
             Debug.Log("<NetworkPushManager> heart beat ping");
             connection.sendHeartBeatPing();
-            // _heartBeatTimer is not cleared here. Only a pong resets both timers.
+            // The interval restarts at each ping, so with no timeout check the next ping waits a
+            // full interval. A pong resets both timers.
+            _heartBeatTimer = 0.0f;
             _heartBeatTimeoutRemain = heartBeatTimeout;
         }
 
@@ -369,7 +371,14 @@ namespace LuaFramework
                     connection.errorCallback -= onErrorCallback;
 
                     connection = null;
-                    reconnectFail();
+                    if (autoReconnect && _currentAutoReconnectRetryCount < autoReconnectRetryCount)
+                    {
+                        needReconnect();
+                    }
+                    else
+                    {
+                        reconnectFail();
+                    }
                     return false;
                 }
             }
@@ -655,7 +664,7 @@ namespace LuaFramework
                 else
                 {
                     _heartBeatTimer += Time.unscaledDeltaTime;
-                    if (_heartBeatTimer >= heartBeatFrequency)
+                    if (heartBeatFrequency > 0.0f && _heartBeatTimer >= heartBeatFrequency)
                     {
                         connectionHeartBeat();
                     }
@@ -677,7 +686,9 @@ namespace LuaFramework
                         request.callback(request, request.response.message, request.response.errorID, request.response.connectionError);
                     }
 
-                    // Stepping back keeps the element that moved into slot i from being skipped.
+                    // The callback may have queued a request ahead of this one, so it is found
+                    // again. Stepping back keeps the element that moved into slot i from being skipped.
+                    i = requests.IndexOf(request);
                     requests.RemoveAt(i);
                     --i;
 
@@ -772,7 +783,7 @@ namespace LuaFramework
             public DateTime tt;
 
             /// <summary>
-            /// A send that failed also finishes with errorID 0 and no exception.
+            /// A send that failed finishes with errorID 0 and an InvalidMessageException.
             /// </summary>
             public bool isConnectionSuccess()
             {

@@ -53,6 +53,17 @@ namespace Game.Tests
             Assert.Equal(3, net.getFinishedRequestTotalCount());
             Assert.True(net.getRequestAvgRTT() > 0);
 
+            // A callback that queues a request ahead of the queue: both are answered, each once.
+            int reported = 0;
+            string ahead = null;
+            net.request("user.next", "dave", (r, message, errorID, error) =>
+            {
+                if (reported++ == 0) net.sendRequest("user.ahead", Encoding.UTF8.GetBytes("erin"), (r2, m2, e2, x2) => ahead = m2, 0);
+            });
+            Assert.True(Engine.RunUntil(() => ahead != null, 10f));
+            Assert.Equal("erin", ahead);
+            Assert.Equal(1, reported);
+
             int beats = 0;
             net.heartBeatCallback += m => beats++;
             net.heartBeatFrequency = 0.2f;
@@ -119,14 +130,50 @@ namespace Game.Tests
             push.connect(Server.GameUri);
             Assert.True(Engine.RunUntil(() => opened, 10f));
 
-            string answer = null;
-            push.request("chat.send", "hello", (r, message, errorID, error) => answer = message);
-            Assert.True(Engine.RunUntil(() => answer != null, 10f));
+            string answer = null, ahead = null;
+            int reported = 0;
+            push.request("chat.send", "hello", (r, message, errorID, error) =>
+            {
+                answer = message;
+                if (reported++ == 0) push.sendRequest("chat.ahead", Encoding.UTF8.GetBytes("again"), (r2, m2, e2, x2) => ahead = m2, 0);
+            });
+            Assert.True(Engine.RunUntil(() => ahead != null, 10f));
             Assert.Equal("hello", answer);
-            Assert.Equal(1, push.getFinishedRequestTotalCount());
+            Assert.Equal("again", ahead);
+            Assert.Equal(1, reported);
+            Assert.Equal(2, push.getFinishedRequestTotalCount());
 
             Push("gift");
             Assert.True(Engine.RunUntil(() => (string)Util.CallMethod("Network", "Pushed")[0] == "gift", 10f));
+            push.close();
+        }
+
+        [Fact]
+        public void NoHeartBeatAtFrequencyZeroAndOnePerIntervalWithNoTimeoutCheck()
+        {
+            NetworkPushManager push = AppFacade.Instance.AddManager<NetworkPushManager>("NetworkPushManager");
+            Frames(1);
+            bool opened = false;
+            int beats = 0;
+            push.connectionOpenCallback += (m, uri) => opened = true;
+            push.heartBeatCallback += m => beats++;
+            push.heartBeatFrequency = 0f;
+            push.connect(Server.GameUri);
+            Assert.True(Engine.RunUntil(() => opened, 10f));
+            Assert.False(Engine.RunUntil(() => beats > 0, 0.3f));
+
+            push.heartBeatTimeout = 0f;
+            push.heartBeatFrequency = 0.5f;
+            Assert.True(Engine.RunUntil(() => beats == 1, 10f));
+            // 0.6 s at once holds one ping; then less than the rest of the interval, long enough
+            // in real time for every pong to arrive.
+            Frames(36);
+            for (int i = 0; i < 10; i++)
+            {
+                Engine.Tick(1f / 60f);
+                System.Threading.Thread.Sleep(10);
+            }
+            Assert.Equal(2, beats);
             push.close();
         }
 
