@@ -225,6 +225,7 @@ namespace LuaFramework {
             if(!_canvas.enabled){
                 _alertText.transform.parent.gameObject.SetActive(true);
                 _alertText.text = message;
+                _alertBtn.onClick.RemoveAllListeners();
                 _alertBtn.onClick.AddListener(()=> {
                     if(autoClose){
                         CloseAlert();
@@ -276,7 +277,9 @@ namespace LuaFramework {
         }
         
         protected void AddTask(AbstractTask task){
-            _taskList.Add(task);
+            lock (_taskList){
+                _taskList.Add(task);
+            }
         }
 
         // Task
@@ -303,31 +306,34 @@ namespace LuaFramework {
 
         void Update()
         {
-            for (int i = 0; i < _taskList.Count; i++){
-                AbstractTask task = _taskList[i];
-                if (task.state == TaskState.NotRunning){
-                    task.taskStarted();
-                }
-                if(task.state == TaskState.Running){
-                    if(task is Task){
-                        task.tick();
-                    } else {
-                        task.state = TaskState.InBackground;
-                        ThreadPool.QueueUserWorkItem(obj=> {
+            // Other threads add tasks, so the list is walked and changed under its lock.
+            lock (_taskList){
+                for (int i = 0; i < _taskList.Count; i++){
+                    AbstractTask task = _taskList[i];
+                    if (task.state == TaskState.NotRunning){
+                        task.taskStarted();
+                    }
+                    if(task.state == TaskState.Running){
+                        if(task is Task){
                             task.tick();
-                        });
+                        } else {
+                            task.state = TaskState.InBackground;
+                            ThreadPool.QueueUserWorkItem(obj=> {
+                                task.tick();
+                            });
+                        }
+                    }
+                    if(task.state == TaskState.Complete || task.state == TaskState.Canceled){
+                        _completedTaskQueue.Enqueue(task);
                     }
                 }
-                if(task.state == TaskState.Complete || task.state == TaskState.Canceled){
-                    _completedTaskQueue.Enqueue(task);
+                if(_completedTaskQueue.Count > 0){
+                    do {
+                        AbstractTask task = _completedTaskQueue.Dequeue();
+                        task.taskCompleted();
+                        _taskList.Remove(task);
+                    } while (_completedTaskQueue.Count > 0);
                 }
-            }
-            if(_completedTaskQueue.Count > 0){
-                do {
-                    AbstractTask task = _completedTaskQueue.Dequeue();
-                    task.taskCompleted();
-                    _taskList.Remove(task);
-                } while (_completedTaskQueue.Count > 0);
             }
         }
 
@@ -375,7 +381,7 @@ namespace LuaFramework {
                 LoginWrap.SetToken(data["data"]["data"]["Token"].ToString());
                 LoginWrap.SetLoid(data["data"]["data"]["LOID"].ToString());
                 LoginWrap.SetNickName(data["data"]["data"]["Nickname"].ToString());
-                if (null == data["data"]["data"]["Name"])
+                if (!data["data"]["data"].ContainsKey("Name") || null == data["data"]["data"]["Name"])
                 {
                     data["data"]["data"]["Name"] = data["data"]["data"]["Nickname"];
                 }
@@ -450,7 +456,7 @@ namespace LuaFramework {
                 LoginWrap.SetToken(data["data"]["data"]["Token"].ToString());
                 LoginWrap.SetLoid(data["data"]["data"]["LOID"].ToString());
                 LoginWrap.SetNickName(data["data"]["data"]["Nickname"].ToString());
-                if (null == data["data"]["data"]["Name"])
+                if (!data["data"]["data"].ContainsKey("Name") || null == data["data"]["data"]["Name"])
                 {
                     data["data"]["data"]["Name"] = data["data"]["data"]["Nickname"];
                 }
@@ -493,7 +499,7 @@ namespace LuaFramework {
                     LoginWrap.SetToken(data["data"]["data"]["Token"].ToString());
                     LoginWrap.SetLoid(data["data"]["data"]["LOID"].ToString());
                     LoginWrap.SetNickName(data["data"]["data"]["Nickname"].ToString());
-                    if (null == data["data"]["data"]["Name"])
+                    if (!data["data"]["data"].ContainsKey("Name") || null == data["data"]["data"]["Name"])
                     {
                         data["data"]["data"]["Name"] = data["data"]["data"]["Nickname"];
                     }

@@ -74,6 +74,7 @@ namespace LuaFramework
                 if (mainApplication != null)
                 {
                     mainApplication.CallStatic("showAppExitAlert");
+                    mainApplication.Dispose();
                 }
                 else
                 {
@@ -226,7 +227,15 @@ namespace LuaFramework
                     }
                     else
                     {
-                        JsonData jsonData = JsonMapper.ToObject(text);
+                        JsonData jsonData = null;
+                        try
+                        {
+                            jsonData = JsonMapper.ToObject(text);
+                        }
+                        catch (JsonException)
+                        {
+                            // not JSON: left null, so the alert below asks again
+                        }
                         if (jsonData == null || jsonData.GetJsonType() != JsonType.Object)
                         {
                             _gameMgr.ShowAlert(loadRouterErrorMessage, true, () =>
@@ -246,7 +255,7 @@ namespace LuaFramework
                                     StartCoroutine(LoadRouter());
                                 });
                             }
-                            else if ((bool)jsonData["data"]["force_update"]["update"])
+                            else if (jsonData["data"].ContainsKey("force_update") && (bool)jsonData["data"]["force_update"]["update"])
                             {
                                 _gameMgr.ShowAlert(clientVersionFailMessage, false, () =>
                                 {

@@ -104,13 +104,15 @@ namespace Game.Tests
             Retry("サーバーに接続できませんでした。");
             settings.RouterBody = "[1, 2]";
             Retry("サーバーに接続できませんでした。");
+            settings.RouterBody = "<html>busy</html>";
+            Retry("サーバーに接続できませんでした。");
 
             settings.RouterBody = null;
             settings.Message = "Maintenance until 15:00";
             Retry("Maintenance until 15:00");
 
-            // The router names a resource version that the server does not hold yet.
-            settings.RouterBody = "{\"data\": {\"message\": \"\", \"force_update\": {\"update\": false, \"version\": \"1.0.0\"}, \"resource_url\": \"" + Server.ResUrl + "\", \"resource_version\": 9, \"language\": \"tc\"}}";
+            // The router names a resource version that the server does not hold yet, and no force update.
+            settings.RouterBody = "{\"data\": {\"message\": \"\", \"resource_url\": \"" + Server.ResUrl + "\", \"resource_version\": 9, \"language\": \"tc\"}}";
             Retry("資源準備失敗。");
 
             settings.ResourceVersion = 9;

@@ -83,6 +83,21 @@ namespace Game.Tests
             Assert.True(Engine.RunUntil(() => ranOn != 0, 5f));
             Assert.Equal(mainThread, ranOn);
 
+            // Actions queued from another thread while frames run are all kept.
+            int counted = 0;
+            Thread adder = new Thread(() =>
+            {
+                for (int i = 0; i < 20000; i++)
+                {
+                    _game.RunActionInUnityThread(() => counted++);
+                    Thread.SpinWait(20);
+                }
+            });
+            adder.Start();
+            while (adder.IsAlive) Engine.Tick(1f / 60f);
+            Frames(1);
+            Assert.Equal(20000, counted);
+
             _game.RunActionInUnityThreadWithDelay(1f, () => delayed = true);
             Frames(30);
             Assert.False(delayed);

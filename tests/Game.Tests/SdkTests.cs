@@ -80,13 +80,14 @@ namespace Game.Tests
         {
             _game.SNSCB_login("{\"msgcode\":true,\"data\":{\"status\":\"0\",\"msg\":\"\",\"data\":{\"UserID\":\"7\",\"Token\":\"t\",\"LOID\":\"l\",\"Nickname\":\"Nick\",\"Name\":null}}}");
             _game.SNSCB_login("{\"msgcode\":false,\"data\":{\"status\":\"3\",\"msg\":\"expired\"}}");
-            _game.SNSCB_bindaccount("{\"msgcode\":true,\"data\":{\"status\":\"0\",\"msg\":\"\",\"data\":{\"UserID\":\"8\",\"Token\":\"t\",\"LOID\":\"l\",\"Nickname\":\"N\",\"Name\":\"Full\"}}}");
+            _game.SNSCB_login("{\"msgcode\":true,\"data\":{\"status\":\"0\",\"msg\":\"\",\"data\":{\"UserID\":\"10\",\"Token\":\"t\",\"LOID\":\"l\",\"Nickname\":\"Nico\"}}}");
+            _game.SNSCB_bindaccount("{\"msgcode\":true,\"data\":{\"status\":\"0\",\"msg\":\"\",\"data\":{\"UserID\":\"8\",\"Token\":\"t\",\"LOID\":\"l\",\"Nickname\":\"N\"}}}");
             _game.SNSCB_logout("{\"msgcode\":true,\"msgerror\":\"\",\"data\":{\"status\":\"0\",\"msg\":\"\"}}");
             _game.SNSCB_logout("{\"msgcode\":true,\"msgerror\":\"\",\"data\":{\"status\":\"1\",\"msg\":\"busy\"}}");
             _game.SNSCB_logout("{\"msgcode\":false,\"msgerror\":\"offline\",\"data\":{}}");
             _game.SNSCB_seclogin("{\"msgcode\":true,\"msgerror\":\"\",\"data\":{\"status\":\"0\",\"msg\":\"\",\"data\":{\"UserID\":\"9\",\"Token\":\"t\",\"LOID\":\"l\",\"Nickname\":\"S\",\"Name\":\"Sec\"}}}");
             _game.SNSCB_seclogin("{\"msgcode\":false,\"msgerror\":\"denied\",\"data\":{}}");
-            Assert.Equal(new[] { "login 7 Nick", "login failed expired", "bind 8", "logout", "logout failed busy", "logout failed offline", "login 9 Sec", "login failed denied" }, _events);
+            Assert.Equal(new[] { "login 7 Nick", "login failed expired", "login 10 Nico", "bind 8", "logout", "logout failed busy", "logout failed offline", "login 9 Sec", "login failed denied" }, _events);
         }
 
         [Fact]
