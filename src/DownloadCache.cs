@@ -98,7 +98,8 @@ public class DownloadCache {
             return uri.Substring ("file://".Length);
         }
 
-        string filename = Path.GetFileName (uri);
+        // 結尾是斜線時取最後一段名稱
+        string filename = Path.GetFileName (uri.TrimEnd ('/'));
         if (!string.IsNullOrEmpty (version)) {
             string f = Path.GetFileNameWithoutExtension (filename);
             string e = Path.GetExtension (filename);

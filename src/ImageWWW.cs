@@ -9,6 +9,7 @@ public class ImageWWW : MonoBehaviour
 
     private string imageUrl = string.Empty;
     private Coroutine coroutine;
+    private UnityWebRequest request;
     private RawImage image;
     private Color imageColor;
     private RectTransform rectTrans;
@@ -53,6 +54,8 @@ public class ImageWWW : MonoBehaviour
             // Stops every coroutine on this component, not just the previous load, so an older
             // result cannot overwrite the new URL.
             StopAllCoroutines();
+            // A stopped load never leaves its using block, so its request is disposed here.
+            request.Dispose();
             coroutine = null;
         }
         coroutine = StartCoroutine(Load());
@@ -60,7 +63,7 @@ public class ImageWWW : MonoBehaviour
 
     IEnumerator Load()
     {
-        using (UnityWebRequest www = DownloadCache.SendTextureRequest(imageUrl))
+        using (UnityWebRequest www = request = DownloadCache.SendTextureRequest(imageUrl))
         {
             yield return www.Send();
 

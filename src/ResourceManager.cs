@@ -581,7 +581,7 @@ public class ResourceManager : Manager
             else if(bundleInfo.IsLoadDone())
             {
               bundleInfo.Loaded();
-              error = bundleInfo.errorMessage;
+              error = bundleInfo.errorMessage ?? error;
               loadingBundlesInfo.Remove(bundleInfo.bundleName);
             }
             break;
@@ -589,7 +589,11 @@ public class ResourceManager : Manager
           // Unload aborted the request. This request fails.
           case BundleInfoStatus.Unloaded:
             isSuccess = false;
-            loadingBundlesInfo.Remove(bundleInfo.bundleName);
+            BundleInfo loading = null;
+            if(loadingBundlesInfo.TryGetValue(bundleInfo.bundleName, out loading) && loading == bundleInfo)
+            {
+              loadingBundlesInfo.Remove(bundleInfo.bundleName);
+            }
             if(isProfiling && bundleInfo.needProfilingSample)
             {
               this.totalFailDownloadBundleCount += 1;
@@ -723,7 +727,8 @@ public class ResourceManager : Manager
 
   /// <summary>
   /// Release unloads at a count of 0 or below. The entry is then removed from bundlesInfo, so a
-  /// later load creates a fresh BundleInfo.
+  /// later load creates a fresh BundleInfo. An info that a later load has already replaced leaves
+  /// the new entry in place.
   /// </summary>
   public void UnloadBundle(BundleInfo bundleInfo)
   {
@@ -732,7 +737,8 @@ public class ResourceManager : Manager
       return;
     }
     bundleInfo.Release();
-    if(bundleInfo.status == BundleInfoStatus.Unloaded)
+    BundleInfo current = null;
+    if(bundleInfo.status == BundleInfoStatus.Unloaded && bundlesInfo.TryGetValue(bundleInfo.bundleName, out current) && current == bundleInfo)
     {
       bundlesInfo.Remove(bundleInfo.bundleName);
     }

@@ -38,10 +38,16 @@ namespace LuaFramework
                 _resMgr = AppFacade.Instance.GetManager<ResourceManager>("ResourceManager");
             }
 
+            ResourceManager.BundleInfo replaced = _bundleInfo;
             _bundleInfo = bundleInfo;
-            // Retained here and balanced by UnloadBundle in Dispose.
+            // Retained here and balanced by UnloadBundle in Dispose, or below when another bundle
+            // takes its place.
             _resMgr.RetainBundle(_bundleInfo);
             AddSearchBundle(_bundleInfo.assetBundle);
+            if (replaced != null)
+            {
+                _resMgr.UnloadBundle(replaced);
+            }
 
         }
     }

@@ -31,6 +31,13 @@ namespace Game.Tests
             Assert.StartsWith("file://", second.url);
             Assert.Equal(0, second.responseCode);
             Assert.Equal("notes from the server\n", DownloadCache.GetText(second));
+
+            // An address that ends with a slash (the router's) is cached under its last name.
+            string router = DownloadCache.GetText(Run(DownloadCache.SendTextRequest(Server.Url)));
+            Assert.StartsWith("{\"data\":", router);
+            UnityWebRequest cached = Run(DownloadCache.SendTextRequest(Server.Url));
+            Assert.StartsWith("file://", cached.url);
+            Assert.Equal(router, DownloadCache.GetText(cached));
         }
 
         [Fact]

@@ -27,8 +27,16 @@ namespace Game.Tests
             Assert.Contains("Logic/Missing", Assert.Throws<LuaInterface.LuaException>(() => lua.DoFile("Logic/Missing")).Message);
             Assert.Equal("hello Game", Util.CallMethod("Game", "ctor")[0]);
 
+            // Another bundle takes the first one's place, which is given back.
+            bool? loaded = null;
+            res.LoadBundle("base.unity3d", false, (ok, error) => loaded = ok, null);
+            Assert.True(Engine.RunUntil(() => loaded.HasValue, 10f));
+            ResourceManager.BundleInfo other = res.GetLoadedBundleInfo("base.unity3d");
+            lua.AddBundle(other);
+            Assert.Equal(1, info.referenceCount);
             lua.Close();
             Assert.Equal(1, info.referenceCount);
+            Assert.Equal(1, other.referenceCount);
             AppFacade.Instance.RemoveManager("LuaManager");
             Assert.Null(Util.CallMethod("Game", "ctor"));
         }

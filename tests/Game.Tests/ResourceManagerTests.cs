@@ -122,6 +122,16 @@ namespace Game.Tests
             Assert.True(ui == null);
             Assert.Null(_res.GetLoadedBundle("common.unity3d"));
 
+            // Unloaded while four load at once, and asked for again: the new load is the one kept.
+            bool? first = null;
+            _res.LoadBundles(new[] { "ui.unity3d", "common.unity3d", "lua.unity3d", "lang.unity3d.en" }, false, (ok, error) => first = ok, null);
+            _res.UnloadBundle("ui.unity3d");
+            Assert.True(Run(cb => _res.LoadBundle("ui.unity3d", false, cb, null)).ok);
+            Assert.True(Engine.RunUntil(() => first.HasValue, 10f));
+            Assert.False(first.Value);
+            Assert.Equal(1, _res.GetLoadedBundleInfo("ui.unity3d").referenceCount);
+            _res.UnloadBundle("ui.unity3d");
+
             Run(cb => _res.LoadBundle("lua.unity3d", false, cb, null));
             AssetBundle lua = _res.GetLoadedBundle("lua.unity3d");
             _res.Shutdown();
