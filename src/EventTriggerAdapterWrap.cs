@@ -285,7 +285,7 @@ public class EventTriggerAdapterWrap
 				EventTriggerAdapter.VoidDelegate voidDelegate = (EventTriggerAdapter.VoidDelegate)LuaInterface.LuaMisc.GetEventHandler(eventTriggerAdapter, typeof(EventTriggerAdapter), "onClick");
 				// GetInvocationList returns a new array, so reassigning onClick inside the loop
 				// does not disturb the iteration.
-				System.Delegate[] invocationList = voidDelegate.GetInvocationList();
+				System.Delegate[] invocationList = voidDelegate == null ? new System.Delegate[0] : voidDelegate.GetInvocationList();
 				LuaInterface.LuaState luaState = LuaInterface.LuaState.Get(L);
 				for (int i = 0; i < invocationList.Length; i++)
 				{
@@ -343,7 +343,7 @@ public class EventTriggerAdapterWrap
 			else if (eventObject.op == LuaInterface.EventOp.Sub)
 			{
 				EventTriggerAdapter.VoidDelegate voidDelegate = (EventTriggerAdapter.VoidDelegate)LuaInterface.LuaMisc.GetEventHandler(eventTriggerAdapter, typeof(EventTriggerAdapter), "onDown");
-				System.Delegate[] invocationList = voidDelegate.GetInvocationList();
+				System.Delegate[] invocationList = voidDelegate == null ? new System.Delegate[0] : voidDelegate.GetInvocationList();
 				LuaInterface.LuaState luaState = LuaInterface.LuaState.Get(L);
 				for (int i = 0; i < invocationList.Length; i++)
 				{
@@ -394,7 +394,7 @@ public class EventTriggerAdapterWrap
 			else if (eventObject.op == LuaInterface.EventOp.Sub)
 			{
 				EventTriggerAdapter.VoidDelegate voidDelegate = (EventTriggerAdapter.VoidDelegate)LuaInterface.LuaMisc.GetEventHandler(eventTriggerAdapter, typeof(EventTriggerAdapter), "onEnter");
-				System.Delegate[] invocationList = voidDelegate.GetInvocationList();
+				System.Delegate[] invocationList = voidDelegate == null ? new System.Delegate[0] : voidDelegate.GetInvocationList();
 				LuaInterface.LuaState luaState = LuaInterface.LuaState.Get(L);
 				for (int i = 0; i < invocationList.Length; i++)
 				{
@@ -445,7 +445,7 @@ public class EventTriggerAdapterWrap
 			else if (eventObject.op == LuaInterface.EventOp.Sub)
 			{
 				EventTriggerAdapter.VoidDelegate voidDelegate = (EventTriggerAdapter.VoidDelegate)LuaInterface.LuaMisc.GetEventHandler(eventTriggerAdapter, typeof(EventTriggerAdapter), "onExit");
-				System.Delegate[] invocationList = voidDelegate.GetInvocationList();
+				System.Delegate[] invocationList = voidDelegate == null ? new System.Delegate[0] : voidDelegate.GetInvocationList();
 				LuaInterface.LuaState luaState = LuaInterface.LuaState.Get(L);
 				for (int i = 0; i < invocationList.Length; i++)
 				{
@@ -496,7 +496,7 @@ public class EventTriggerAdapterWrap
 			else if (eventObject.op == LuaInterface.EventOp.Sub)
 			{
 				EventTriggerAdapter.VoidDelegate voidDelegate = (EventTriggerAdapter.VoidDelegate)LuaInterface.LuaMisc.GetEventHandler(eventTriggerAdapter, typeof(EventTriggerAdapter), "onUp");
-				System.Delegate[] invocationList = voidDelegate.GetInvocationList();
+				System.Delegate[] invocationList = voidDelegate == null ? new System.Delegate[0] : voidDelegate.GetInvocationList();
 				LuaInterface.LuaState luaState = LuaInterface.LuaState.Get(L);
 				for (int i = 0; i < invocationList.Length; i++)
 				{
@@ -547,7 +547,7 @@ public class EventTriggerAdapterWrap
 			else if (eventObject.op == LuaInterface.EventOp.Sub)
 			{
 				EventTriggerAdapter.VoidDelegate voidDelegate = (EventTriggerAdapter.VoidDelegate)LuaInterface.LuaMisc.GetEventHandler(eventTriggerAdapter, typeof(EventTriggerAdapter), "onSelect");
-				System.Delegate[] invocationList = voidDelegate.GetInvocationList();
+				System.Delegate[] invocationList = voidDelegate == null ? new System.Delegate[0] : voidDelegate.GetInvocationList();
 				LuaInterface.LuaState luaState = LuaInterface.LuaState.Get(L);
 				for (int i = 0; i < invocationList.Length; i++)
 				{
@@ -598,7 +598,7 @@ public class EventTriggerAdapterWrap
 			else if (eventObject.op == LuaInterface.EventOp.Sub)
 			{
 				EventTriggerAdapter.VoidDelegate voidDelegate = (EventTriggerAdapter.VoidDelegate)LuaInterface.LuaMisc.GetEventHandler(eventTriggerAdapter, typeof(EventTriggerAdapter), "onUpdateSelect");
-				System.Delegate[] invocationList = voidDelegate.GetInvocationList();
+				System.Delegate[] invocationList = voidDelegate == null ? new System.Delegate[0] : voidDelegate.GetInvocationList();
 				LuaInterface.LuaState luaState = LuaInterface.LuaState.Get(L);
 				for (int i = 0; i < invocationList.Length; i++)
 				{
@@ -649,7 +649,7 @@ public class EventTriggerAdapterWrap
 			else if (eventObject.op == LuaInterface.EventOp.Sub)
 			{
 				EventTriggerAdapter.VoidDelegate voidDelegate = (EventTriggerAdapter.VoidDelegate)LuaInterface.LuaMisc.GetEventHandler(eventTriggerAdapter, typeof(EventTriggerAdapter), "onEndDrag");
-				System.Delegate[] invocationList = voidDelegate.GetInvocationList();
+				System.Delegate[] invocationList = voidDelegate == null ? new System.Delegate[0] : voidDelegate.GetInvocationList();
 				LuaInterface.LuaState luaState = LuaInterface.LuaState.Get(L);
 				for (int i = 0; i < invocationList.Length; i++)
 				{

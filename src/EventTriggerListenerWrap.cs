@@ -418,7 +418,7 @@ public class EventTriggerListenerWrap
 				EventTriggerListener.VoidDelegate voidDelegate = (EventTriggerListener.VoidDelegate)LuaMisc.GetEventHandler(eventTriggerListener, typeof(EventTriggerListener), "onClick");
 				// GetInvocationList returns a separate array, so removing from the event inside
 				// the loop does not disturb the iteration.
-				Delegate[] invocationList = voidDelegate.GetInvocationList();
+				Delegate[] invocationList = voidDelegate == null ? new System.Delegate[0] : voidDelegate.GetInvocationList();
 				LuaState luaState = LuaState.Get(L);
 				for (int i = 0; i < invocationList.Length; i++)
 				{
@@ -479,7 +479,7 @@ public class EventTriggerListenerWrap
 			else if (eventObject.op == EventOp.Sub)
 			{
 				EventTriggerListener.VoidDelegate voidDelegate = (EventTriggerListener.VoidDelegate)LuaMisc.GetEventHandler(eventTriggerListener, typeof(EventTriggerListener), "onDown");
-				Delegate[] invocationList = voidDelegate.GetInvocationList();
+				Delegate[] invocationList = voidDelegate == null ? new System.Delegate[0] : voidDelegate.GetInvocationList();
 				LuaState luaState = LuaState.Get(L);
 				for (int i = 0; i < invocationList.Length; i++)
 				{
@@ -528,7 +528,7 @@ public class EventTriggerListenerWrap
 			else if (eventObject.op == EventOp.Sub)
 			{
 				EventTriggerListener.VoidDelegate voidDelegate = (EventTriggerListener.VoidDelegate)LuaMisc.GetEventHandler(eventTriggerListener, typeof(EventTriggerListener), "onEnter");
-				Delegate[] invocationList = voidDelegate.GetInvocationList();
+				Delegate[] invocationList = voidDelegate == null ? new System.Delegate[0] : voidDelegate.GetInvocationList();
 				LuaState luaState = LuaState.Get(L);
 				for (int i = 0; i < invocationList.Length; i++)
 				{
@@ -577,7 +577,7 @@ public class EventTriggerListenerWrap
 			else if (eventObject.op == EventOp.Sub)
 			{
 				EventTriggerListener.VoidDelegate voidDelegate = (EventTriggerListener.VoidDelegate)LuaMisc.GetEventHandler(eventTriggerListener, typeof(EventTriggerListener), "onExit");
-				Delegate[] invocationList = voidDelegate.GetInvocationList();
+				Delegate[] invocationList = voidDelegate == null ? new System.Delegate[0] : voidDelegate.GetInvocationList();
 				LuaState luaState = LuaState.Get(L);
 				for (int i = 0; i < invocationList.Length; i++)
 				{
@@ -626,7 +626,7 @@ public class EventTriggerListenerWrap
 			else if (eventObject.op == EventOp.Sub)
 			{
 				EventTriggerListener.VoidDelegate voidDelegate = (EventTriggerListener.VoidDelegate)LuaMisc.GetEventHandler(eventTriggerListener, typeof(EventTriggerListener), "onUp");
-				Delegate[] invocationList = voidDelegate.GetInvocationList();
+				Delegate[] invocationList = voidDelegate == null ? new System.Delegate[0] : voidDelegate.GetInvocationList();
 				LuaState luaState = LuaState.Get(L);
 				for (int i = 0; i < invocationList.Length; i++)
 				{
@@ -675,7 +675,7 @@ public class EventTriggerListenerWrap
 			else if (eventObject.op == EventOp.Sub)
 			{
 				EventTriggerListener.VoidDelegate voidDelegate = (EventTriggerListener.VoidDelegate)LuaMisc.GetEventHandler(eventTriggerListener, typeof(EventTriggerListener), "onSelect");
-				Delegate[] invocationList = voidDelegate.GetInvocationList();
+				Delegate[] invocationList = voidDelegate == null ? new System.Delegate[0] : voidDelegate.GetInvocationList();
 				LuaState luaState = LuaState.Get(L);
 				for (int i = 0; i < invocationList.Length; i++)
 				{
@@ -724,7 +724,7 @@ public class EventTriggerListenerWrap
 			else if (eventObject.op == EventOp.Sub)
 			{
 				EventTriggerListener.VoidDelegate voidDelegate = (EventTriggerListener.VoidDelegate)LuaMisc.GetEventHandler(eventTriggerListener, typeof(EventTriggerListener), "onUpdateSelect");
-				Delegate[] invocationList = voidDelegate.GetInvocationList();
+				Delegate[] invocationList = voidDelegate == null ? new System.Delegate[0] : voidDelegate.GetInvocationList();
 				LuaState luaState = LuaState.Get(L);
 				for (int i = 0; i < invocationList.Length; i++)
 				{
@@ -775,7 +775,7 @@ public class EventTriggerListenerWrap
 			else if (eventObject.op == EventOp.Sub)
 			{
 				EventTriggerListener.DragDelegate dragDelegate = (EventTriggerListener.DragDelegate)LuaMisc.GetEventHandler(eventTriggerListener, typeof(EventTriggerListener), "onEndDrag");
-				Delegate[] invocationList = dragDelegate.GetInvocationList();
+				Delegate[] invocationList = dragDelegate == null ? new System.Delegate[0] : dragDelegate.GetInvocationList();
 				LuaState luaState = LuaState.Get(L);
 				for (int i = 0; i < invocationList.Length; i++)
 				{
@@ -824,7 +824,7 @@ public class EventTriggerListenerWrap
 			else if (eventObject.op == EventOp.Sub)
 			{
 				EventTriggerListener.DragDelegate dragDelegate = (EventTriggerListener.DragDelegate)LuaMisc.GetEventHandler(eventTriggerListener, typeof(EventTriggerListener), "onDrag");
-				Delegate[] invocationList = dragDelegate.GetInvocationList();
+				Delegate[] invocationList = dragDelegate == null ? new System.Delegate[0] : dragDelegate.GetInvocationList();
 				LuaState luaState = LuaState.Get(L);
 				for (int i = 0; i < invocationList.Length; i++)
 				{

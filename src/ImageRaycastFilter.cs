@@ -61,6 +61,10 @@ public class ImageRaycastFilter : MonoBehaviour, ICanvasRaycastFilter
         // Gives 0 to 1 across the rect. Points outside it give values beyond that range.
         float normalizedX = local.x / image.rectTransform.rect.width;
         float normalizedY = local.y / image.rectTransform.rect.height;
+        // The rect covers only the sprite's own part of its texture, which may be an atlas.
+        Rect textureRect = sprite.textureRect;
+        normalizedX = (textureRect.x + normalizedX * textureRect.width) / sprite.texture.width;
+        normalizedY = (textureRect.y + normalizedY * textureRect.height) / sprite.texture.height;
 
         try
         {

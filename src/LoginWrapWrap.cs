@@ -521,7 +521,7 @@ public class LoginWrapWrap
 			else if (eventObject.op == EventOp.Sub)
 			{
 				LoginWrap.LoginResultSuccess ev = (LoginWrap.LoginResultSuccess)LuaMisc.GetEventHandler(null, typeof(LoginWrap), "loginSuccess_callback");
-				Delegate[] invocationList = ev.GetInvocationList();
+				Delegate[] invocationList = ev == null ? new System.Delegate[0] : ev.GetInvocationList();
 				LuaState luaState = LuaState.Get(L);
 				for (int i = 0; i < invocationList.Length; i++)
 				{
@@ -569,7 +569,7 @@ public class LoginWrapWrap
 			else if (eventObject.op == EventOp.Sub)
 			{
 				LoginWrap.LoginResultFail ev = (LoginWrap.LoginResultFail)LuaMisc.GetEventHandler(null, typeof(LoginWrap), "loginFail_callback");
-				Delegate[] invocationList = ev.GetInvocationList();
+				Delegate[] invocationList = ev == null ? new System.Delegate[0] : ev.GetInvocationList();
 				LuaState luaState = LuaState.Get(L);
 				for (int i = 0; i < invocationList.Length; i++)
 				{
@@ -617,7 +617,7 @@ public class LoginWrapWrap
 			else if (eventObject.op == EventOp.Sub)
 			{
 				LoginWrap.LogOutResultSuccess ev = (LoginWrap.LogOutResultSuccess)LuaMisc.GetEventHandler(null, typeof(LoginWrap), "logoutSuccess_callback");
-				Delegate[] invocationList = ev.GetInvocationList();
+				Delegate[] invocationList = ev == null ? new System.Delegate[0] : ev.GetInvocationList();
 				LuaState luaState = LuaState.Get(L);
 				for (int i = 0; i < invocationList.Length; i++)
 				{
@@ -665,7 +665,7 @@ public class LoginWrapWrap
 			else if (eventObject.op == EventOp.Sub)
 			{
 				LoginWrap.LogOutResultFail ev = (LoginWrap.LogOutResultFail)LuaMisc.GetEventHandler(null, typeof(LoginWrap), "logoutFail_callback");
-				Delegate[] invocationList = ev.GetInvocationList();
+				Delegate[] invocationList = ev == null ? new System.Delegate[0] : ev.GetInvocationList();
 				LuaState luaState = LuaState.Get(L);
 				for (int i = 0; i < invocationList.Length; i++)
 				{
@@ -713,7 +713,7 @@ public class LoginWrapWrap
 			else if (eventObject.op == EventOp.Sub)
 			{
 				LoginWrap.BindResultSuccess ev = (LoginWrap.BindResultSuccess)LuaMisc.GetEventHandler(null, typeof(LoginWrap), "bindSuccess_callback");
-				Delegate[] invocationList = ev.GetInvocationList();
+				Delegate[] invocationList = ev == null ? new System.Delegate[0] : ev.GetInvocationList();
 				LuaState luaState = LuaState.Get(L);
 				for (int i = 0; i < invocationList.Length; i++)
 				{
@@ -761,7 +761,7 @@ public class LoginWrapWrap
 			else if (eventObject.op == EventOp.Sub)
 			{
 				LoginWrap.BindResultFail ev = (LoginWrap.BindResultFail)LuaMisc.GetEventHandler(null, typeof(LoginWrap), "bindFail_callback");
-				Delegate[] invocationList = ev.GetInvocationList();
+				Delegate[] invocationList = ev == null ? new System.Delegate[0] : ev.GetInvocationList();
 				LuaState luaState = LuaState.Get(L);
 				for (int i = 0; i < invocationList.Length; i++)
 				{

@@ -423,7 +423,7 @@ public class LuaFramework_GameManagerWrap {
 				// The current handler is read by name from the instance so its invocation list can
 				// be searched.
 				LuaFramework.GameManager.VoidDelegate ev = (LuaFramework.GameManager.VoidDelegate)LuaInterface.LuaMisc.GetEventHandler (obj, typeof(LuaFramework.GameManager), "purchaseReceipt");
-				System.Delegate[] ds = ev.GetInvocationList ();
+				System.Delegate[] ds = ev == null ? new System.Delegate[0] : ev.GetInvocationList ();
 				LuaInterface.LuaState state = LuaInterface.LuaState.Get (L);
 
 				for (int i = 0; i < ds.Length; i++) {

@@ -808,7 +808,7 @@ public class LuaFramework_NetworkManagerWrap
 				// remove is found by comparing the LuaFunction wrapped by each LuaDelegate in the
 				// invocation list, not by delegate identity.
 				LuaFramework.NetworkManager.NotificationCallback notificationCallback = (LuaFramework.NetworkManager.NotificationCallback)LuaInterface.LuaMisc.GetEventHandler(networkManager, typeof(LuaFramework.NetworkManager), "notificationCallback");
-				System.Delegate[] invocationList = notificationCallback.GetInvocationList();
+				System.Delegate[] invocationList = notificationCallback == null ? new System.Delegate[0] : notificationCallback.GetInvocationList();
 				LuaInterface.LuaState luaState = LuaInterface.LuaState.Get(L);
 				for (int i = 0; i < invocationList.Length; i++)
 				{
@@ -867,7 +867,7 @@ public class LuaFramework_NetworkManagerWrap
 			else if (eventObject.op == LuaInterface.EventOp.Sub)
 			{
 				LuaFramework.NetworkManager.ConnectionOpenCallback connectionOpenCallback = (LuaFramework.NetworkManager.ConnectionOpenCallback)LuaInterface.LuaMisc.GetEventHandler(networkManager, typeof(LuaFramework.NetworkManager), "connectionOpenCallback");
-				System.Delegate[] invocationList = connectionOpenCallback.GetInvocationList();
+				System.Delegate[] invocationList = connectionOpenCallback == null ? new System.Delegate[0] : connectionOpenCallback.GetInvocationList();
 				LuaInterface.LuaState luaState = LuaInterface.LuaState.Get(L);
 				for (int i = 0; i < invocationList.Length; i++)
 				{
@@ -916,7 +916,7 @@ public class LuaFramework_NetworkManagerWrap
 			else if (eventObject.op == LuaInterface.EventOp.Sub)
 			{
 				LuaFramework.NetworkManager.ConnectionCloseCallback connectionCloseCallback = (LuaFramework.NetworkManager.ConnectionCloseCallback)LuaInterface.LuaMisc.GetEventHandler(networkManager, typeof(LuaFramework.NetworkManager), "connectionCloseCallback");
-				System.Delegate[] invocationList = connectionCloseCallback.GetInvocationList();
+				System.Delegate[] invocationList = connectionCloseCallback == null ? new System.Delegate[0] : connectionCloseCallback.GetInvocationList();
 				LuaInterface.LuaState luaState = LuaInterface.LuaState.Get(L);
 				for (int i = 0; i < invocationList.Length; i++)
 				{
@@ -965,7 +965,7 @@ public class LuaFramework_NetworkManagerWrap
 			else if (eventObject.op == LuaInterface.EventOp.Sub)
 			{
 				LuaFramework.NetworkManager.HeartBeatCallback heartBeatCallback = (LuaFramework.NetworkManager.HeartBeatCallback)LuaInterface.LuaMisc.GetEventHandler(networkManager, typeof(LuaFramework.NetworkManager), "heartBeatCallback");
-				System.Delegate[] invocationList = heartBeatCallback.GetInvocationList();
+				System.Delegate[] invocationList = heartBeatCallback == null ? new System.Delegate[0] : heartBeatCallback.GetInvocationList();
 				LuaInterface.LuaState luaState = LuaInterface.LuaState.Get(L);
 				for (int i = 0; i < invocationList.Length; i++)
 				{
@@ -1014,7 +1014,7 @@ public class LuaFramework_NetworkManagerWrap
 			else if (eventObject.op == LuaInterface.EventOp.Sub)
 			{
 				LuaFramework.NetworkManager.ReconnectCallback reconnectCallback = (LuaFramework.NetworkManager.ReconnectCallback)LuaInterface.LuaMisc.GetEventHandler(networkManager, typeof(LuaFramework.NetworkManager), "reconnectCallback");
-				System.Delegate[] invocationList = reconnectCallback.GetInvocationList();
+				System.Delegate[] invocationList = reconnectCallback == null ? new System.Delegate[0] : reconnectCallback.GetInvocationList();
 				LuaInterface.LuaState luaState = LuaInterface.LuaState.Get(L);
 				for (int i = 0; i < invocationList.Length; i++)
 				{
@@ -1063,7 +1063,7 @@ public class LuaFramework_NetworkManagerWrap
 			else if (eventObject.op == LuaInterface.EventOp.Sub)
 			{
 				LuaFramework.NetworkManager.ConnectionErrorCallback connectionErrorCallback = (LuaFramework.NetworkManager.ConnectionErrorCallback)LuaInterface.LuaMisc.GetEventHandler(networkManager, typeof(LuaFramework.NetworkManager), "connectionErrorCallback");
-				System.Delegate[] invocationList = connectionErrorCallback.GetInvocationList();
+				System.Delegate[] invocationList = connectionErrorCallback == null ? new System.Delegate[0] : connectionErrorCallback.GetInvocationList();
 				LuaInterface.LuaState luaState = LuaInterface.LuaState.Get(L);
 				for (int i = 0; i < invocationList.Length; i++)
 				{

@@ -695,11 +695,10 @@ public class LuaFramework_NetworkPushManagerWrap
 			}
 			else if (arg0.op == EventOp.Sub)
 			{
-				// Removal reads the live multicast handler. If no handler is attached,
-				// GetInvocationList throws on the null delegate and the catch reports it as a Lua
-				// error.
+				// Removal reads the live multicast handler. If no handler is attached, it is null
+				// and there is nothing to remove.
 				LuaFramework.NetworkPushManager.ConnectionOpenCallback ev = (LuaFramework.NetworkPushManager.ConnectionOpenCallback)LuaMisc.GetEventHandler(obj, typeof(LuaFramework.NetworkPushManager), "connectionOpenCallback");
-				Delegate[] ds = ev.GetInvocationList();
+				Delegate[] ds = ev == null ? new System.Delegate[0] : ev.GetInvocationList();
 				LuaState state = LuaState.Get(L);
 			
 				// Matches by the wrapped LuaFunction rather than by delegate identity, because the
@@ -762,7 +761,7 @@ public class LuaFramework_NetworkPushManagerWrap
 			else if (arg0.op == EventOp.Sub)
 			{
 				LuaFramework.NetworkPushManager.ConnectionCloseCallback ev = (LuaFramework.NetworkPushManager.ConnectionCloseCallback)LuaMisc.GetEventHandler(obj, typeof(LuaFramework.NetworkPushManager), "connectionCloseCallback");
-				Delegate[] ds = ev.GetInvocationList();
+				Delegate[] ds = ev == null ? new System.Delegate[0] : ev.GetInvocationList();
 				LuaState state = LuaState.Get(L);
 			
 				for (int i = 0; i < ds.Length; i++)
@@ -817,7 +816,7 @@ public class LuaFramework_NetworkPushManagerWrap
 			else if (arg0.op == EventOp.Sub)
 			{
 				LuaFramework.NetworkPushManager.HeartBeatCallback ev = (LuaFramework.NetworkPushManager.HeartBeatCallback)LuaMisc.GetEventHandler(obj, typeof(LuaFramework.NetworkPushManager), "heartBeatCallback");
-				Delegate[] ds = ev.GetInvocationList();
+				Delegate[] ds = ev == null ? new System.Delegate[0] : ev.GetInvocationList();
 				LuaState state = LuaState.Get(L);
 			
 				for (int i = 0; i < ds.Length; i++)
@@ -872,7 +871,7 @@ public class LuaFramework_NetworkPushManagerWrap
 			else if (arg0.op == EventOp.Sub)
 			{
 				LuaFramework.NetworkPushManager.ReconnectCallback ev = (LuaFramework.NetworkPushManager.ReconnectCallback)LuaMisc.GetEventHandler(obj, typeof(LuaFramework.NetworkPushManager), "reconnectCallback");
-				Delegate[] ds = ev.GetInvocationList();
+				Delegate[] ds = ev == null ? new System.Delegate[0] : ev.GetInvocationList();
 				LuaState state = LuaState.Get(L);
 			
 				for (int i = 0; i < ds.Length; i++)
@@ -927,7 +926,7 @@ public class LuaFramework_NetworkPushManagerWrap
 			else if (arg0.op == EventOp.Sub)
 			{
 				LuaFramework.NetworkPushManager.ConnectionErrorCallback ev = (LuaFramework.NetworkPushManager.ConnectionErrorCallback)LuaMisc.GetEventHandler(obj, typeof(LuaFramework.NetworkPushManager), "connectionErrorCallback");
-				Delegate[] ds = ev.GetInvocationList();
+				Delegate[] ds = ev == null ? new System.Delegate[0] : ev.GetInvocationList();
 				LuaState state = LuaState.Get(L);
 			
 				for (int i = 0; i < ds.Length; i++)

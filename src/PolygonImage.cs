@@ -47,12 +47,15 @@ public class PolygonImage : BaseMeshEffect
 
         var color = image.color;
         var uv = sprite.uv;
+        Vector2 size = topRight - bottomLeft;
 
         for (int i = 0; i < vertCount; i++)
         {
-            // Sprite vertices are in world units, so multiplying by pixelsPerUnit gives canvas
-            // pixels; 0.5 units at 100 ppu becomes 50.
-            vh.AddVert(new Vector2(vertices[i].x * ppu, vertices[i].y * ppu), color, uv[i]);
+            // Sprite vertices are in world units about the sprite's pivot, so multiplying by
+            // pixelsPerUnit and adding the pivot gives pixels in the sprite's rect; 0.5 units at
+            // 100 ppu becomes 50. That rect is then spread over the image's own rect.
+            Vector2 pixel = vertices[i] * ppu + sprite.pivot;
+            vh.AddVert(new Vector2(bottomLeft.x + pixel.x / sprite.rect.width * size.x, bottomLeft.y + pixel.y / sprite.rect.height * size.y), color, uv[i]);
         }
 
         vertCount = sprite.triangles.Length;

@@ -256,10 +256,9 @@ public class PurchaseWrapWrap
 			}
 			else if (eventObject.op == EventOp.Sub)
 			{
-				// If no handler is registered, this read can be null and GetInvocationList would
-				// throw; the catch below then reports it as a Lua error.
+				// If no handler is registered, this read is null and there is nothing to remove.
 				PurchaseWrap._ConfirmPay confirmPay2 = (PurchaseWrap._ConfirmPay)LuaMisc.GetEventHandler(null, typeof(PurchaseWrap), "confirmPay");
-				Delegate[] invocationList = confirmPay2.GetInvocationList();
+				Delegate[] invocationList = confirmPay2 == null ? new System.Delegate[0] : confirmPay2.GetInvocationList();
 				LuaState luaState = LuaState.Get(L);
 				for (int i = 0; i < invocationList.Length; i++)
 				{
@@ -315,7 +314,7 @@ public class PurchaseWrapWrap
 			else if (eventObject.op == EventOp.Sub)
 			{
 				PurchaseWrap._FailPay failPay2 = (PurchaseWrap._FailPay)LuaMisc.GetEventHandler(null, typeof(PurchaseWrap), "failPay");
-				Delegate[] invocationList = failPay2.GetInvocationList();
+				Delegate[] invocationList = failPay2 == null ? new System.Delegate[0] : failPay2.GetInvocationList();
 				LuaState luaState = LuaState.Get(L);
 				for (int i = 0; i < invocationList.Length; i++)
 				{
@@ -364,7 +363,7 @@ public class PurchaseWrapWrap
 			else if (eventObject.op == EventOp.Sub)
 			{
 				PurchaseWrap._InitPurchaseCallBack initPurchaseCallback2 = (PurchaseWrap._InitPurchaseCallBack)LuaMisc.GetEventHandler(null, typeof(PurchaseWrap), "initPurchaseCallback");
-				Delegate[] invocationList = initPurchaseCallback2.GetInvocationList();
+				Delegate[] invocationList = initPurchaseCallback2 == null ? new System.Delegate[0] : initPurchaseCallback2.GetInvocationList();
 				LuaState luaState = LuaState.Get(L);
 				for (int i = 0; i < invocationList.Length; i++)
 				{

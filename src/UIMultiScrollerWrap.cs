@@ -720,7 +720,7 @@ public class UIMultiScrollerWrap
 				// An event's backing delegate cannot be read from outside its declaring type, so
 				// the current handler chain is fetched through LuaMisc.GetEventHandler.
 				UIMultiScroller.VoidDelegate d = (UIMultiScroller.VoidDelegate)LuaMisc.GetEventHandler(uIMultiScroller, typeof(UIMultiScroller), "onItemValueChange");
-				Delegate[] invocationList = d.GetInvocationList();
+				Delegate[] invocationList = d == null ? new System.Delegate[0] : d.GetInvocationList();
 				LuaState lua = LuaState.Get(L);
 				// Only the first handler whose Lua function matches is removed. A function
 				// subscribed twice needs two -= calls to detach fully.

@@ -128,6 +128,7 @@ namespace PP
 			{
 				pm.Vertices[i] = lmat.MultiplyPoint3x4(_meshVerts[i - _vertSegment.VertStart]);
 			}
+			pm.VertChanged = true;
 		}
 
 		public override void SetColor(Color color)

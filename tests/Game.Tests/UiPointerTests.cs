@@ -135,11 +135,13 @@ namespace Game.Tests
         [Fact]
         public void RaycastsHitOnlyOpaquePixelsOrOutsideTheHole()
         {
-            Texture2D tex = new Texture2D(4, 4);
+            // The sprite is the left half of an atlas whose right half is opaque.
+            Texture2D tex = new Texture2D(8, 4);
             for (int y = 0; y < 4; y++) { tex.SetPixel(0, y, Color.white); tex.SetPixel(1, y, Color.white); }
+            for (int x = 4; x < 8; x++) for (int y = 0; y < 4; y++) tex.SetPixel(x, y, Color.white);
             GameObject go = new GameObject("Img", typeof(RectTransform), typeof(Image));
             go.GetComponent<RectTransform>().sizeDelta = new Vector2(4, 4);
-            go.GetComponent<Image>().sprite = new Sprite { texture = tex };
+            go.GetComponent<Image>().sprite = new Sprite { texture = tex, textureRect = new Rect(0, 0, 4, 4) };
             go.GetComponent<Image>().type = Image.Type.Sliced;
             ImageRaycastFilter filter = go.AddComponent<ImageRaycastFilter>();
             Assert.Equal(Image.Type.Simple, go.GetComponent<Image>().type);
@@ -162,9 +164,11 @@ namespace Game.Tests
         public void MeshEffectsReshapeTheImageAndSpaceTheText()
         {
             GameObject go = new GameObject("Poly", typeof(RectTransform), typeof(Image));
+            go.GetComponent<RectTransform>().sizeDelta = new Vector2(100, 200);
             go.GetComponent<Image>().overrideSprite = new Sprite
             {
                 pixelsPerUnit = 100,
+                rect = new Rect(0, 0, 50, 100),
                 vertices = new[] { new Vector2(0, 0), new Vector2(0.5f, 0), new Vector2(0.5f, 0.5f), new Vector2(0, 0.5f), new Vector2(0.25f, 1f) },
                 uv = new Vector2[5],
                 triangles = new ushort[] { 0, 1, 2, 0, 2, 3, 3, 2, 4 },
@@ -173,7 +177,9 @@ namespace Game.Tests
             VertexHelper poly = go.GetComponent<Image>().BuildMesh();
             Assert.Equal(5, poly.currentVertCount);
             Assert.Equal(9, poly.currentIndexCount);
-            Assert.Equal(new Vector3(25, 100, 0), poly.vertices[4].position);
+            // The 50 x 100 sprite spread over the 100 x 200 image centred on its pivot.
+            Assert.Equal(new Vector3(50, -100, 0), poly.vertices[1].position);
+            Assert.Equal(new Vector3(0, 100, 0), poly.vertices[4].position);
 
             GameObject label = new GameObject("Label", typeof(RectTransform), typeof(Text));
             label.GetComponent<Text>().text = "abc";

@@ -339,6 +339,7 @@ namespace Game.Tests
                     local listener = EventTriggerListener.Get(go)
                     listener.onClick = listener.onClick + function(g) clicks = clicks + 1 end
                     local adapter = EventTriggerAdapter.Get(go)
+                    adapter.onClick = adapter.onClick - count
                     adapter.onSelect = adapter.onSelect + function(g) clicks = clicks + 10 end
                     tween.to = {x = 7, y = 8, z = 9}
                     tween:SetCurrentValueToEnd()

@@ -32,6 +32,8 @@ namespace UnityEngine
         public Texture2D texture;
         public float pixelsPerUnit = 100f;
         public Rect rect;
+        public Vector2 pivot;
+        public Rect textureRect;
         public Vector2[] vertices = new Vector2[0];
         public Vector2[] uv = new Vector2[0];
         public ushort[] triangles = new ushort[0];
