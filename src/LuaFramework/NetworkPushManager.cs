@@ -517,6 +517,9 @@ namespace LuaFramework
                         duplicated = true;
                     }
                 }
+
+                // An error reply also ends the request in flight, so the next one may go.
+                _allowSendRequest = true;
             }
         }
 
@@ -707,7 +710,7 @@ namespace LuaFramework
             if (_allowSendRequest && false == _needReconnect && false == _reconnecting && sendNextRequest())
             {
                 // Only one request is in flight at a time. The gate reopens on connect or on a
-                // success reply.
+                // reply.
                 _allowSendRequest = false;
             }
         }

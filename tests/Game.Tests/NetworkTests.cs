@@ -149,6 +149,29 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AnErrorReplyLetsTheNextRequestGo()
+        {
+            RepliedPushManager push = AppFacade.Instance.AddManager<RepliedPushManager>("NetworkPushManager");
+            Frames(1);
+            bool opened = false;
+            push.connectionOpenCallback += (m, uri) => opened = true;
+            push.connect(Server.GameUri);
+            Assert.True(Engine.RunUntil(() => opened, 10f));
+            push.CutReplies();
+
+            uint failedWith = 0;
+            NetworkPushManager.Request first = push.request("shop.buy", "sword", (r, message, errorID, error) => failedWith = errorID);
+            NetworkPushManager.Request second = push.request("shop.list", "all", null);
+            Frames(1);
+            push.Reply(first.messageID, 7, "no gold");
+            Frames(1);
+            Assert.Equal(7u, failedWith);
+            Assert.True(first.isConnectionFatal());
+            Assert.NotEqual(NetworkPushManager.kUnknownMessageID, second.messageID);
+            push.close();
+        }
+
+        [Fact]
         public void NoHeartBeatAtFrequencyZeroAndOnePerIntervalWithNoTimeoutCheck()
         {
             NetworkPushManager push = AppFacade.Instance.AddManager<NetworkPushManager>("NetworkPushManager");
