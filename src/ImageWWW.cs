@@ -42,21 +42,21 @@ public class ImageWWW : MonoBehaviour
         image.texture = null;
         // Hidden with zero alpha until a load succeeds, and the original color is restored then.
         image.color = new Color(0, 0, 0, 0);
+        if (null != coroutine)
+        {
+            // Stops every coroutine on this component, not just the previous load, so an older
+            // result cannot overwrite the new URL or the cleared image.
+            StopAllCoroutines();
+            // A stopped load never leaves its using block, so its request is disposed here.
+            request.Dispose();
+            coroutine = null;
+        }
         // With an empty or null URL the image stays cleared and imageWWWEnd fires at once.
         if (string.Empty == imageUrl || null == imageUrl)
         {
             if (imageWWWEnd != null)
                 imageWWWEnd();
             return;
-        }
-        if (null != coroutine)
-        {
-            // Stops every coroutine on this component, not just the previous load, so an older
-            // result cannot overwrite the new URL.
-            StopAllCoroutines();
-            // A stopped load never leaves its using block, so its request is disposed here.
-            request.Dispose();
-            coroutine = null;
         }
         coroutine = StartCoroutine(Load());
     }

@@ -109,6 +109,12 @@ namespace Game.Tests
             Assert.Equal(2, ends);
             Assert.Null(raw.texture);
             Assert.True(old == null);
+
+            // Cleared while a load runs: the image stays cleared.
+            www.ImageUrl = Server.Url + "files/logo.png";
+            www.ImageUrl = null;
+            Assert.False(Engine.RunUntil(() => raw.texture != null, 1f));
+            Assert.Equal(3, ends);
         }
     }
 }
