@@ -742,6 +742,11 @@ public class ResourceManager : Manager
     {
       bundlesInfo.Remove(bundleInfo.bundleName);
     }
+    // An aborted load gives up its loading slot at once, so the same name can load again.
+    if(bundleInfo.status == BundleInfoStatus.Unloaded && loadingBundlesInfo.TryGetValue(bundleInfo.bundleName, out current) && current == bundleInfo)
+    {
+      loadingBundlesInfo.Remove(bundleInfo.bundleName);
+    }
   }
 
   /// <summary>

@@ -132,6 +132,12 @@ namespace Game.Tests
             Assert.Equal(1, _res.GetLoadedBundleInfo("ui.unity3d").referenceCount);
             _res.UnloadBundle("ui.unity3d");
 
+            // Unloaded while it loads alone, and asked for again at once.
+            _res.LoadBundle("ui.unity3d", false, (ok, error) => { }, null);
+            _res.UnloadBundle("ui.unity3d");
+            Assert.True(Run(cb => _res.LoadBundle("ui.unity3d", false, cb, null)).ok);
+            Assert.NotNull(_res.GetLoadedBundle("ui.unity3d"));
+
             Run(cb => _res.LoadBundle("lua.unity3d", false, cb, null));
             AssetBundle lua = _res.GetLoadedBundle("lua.unity3d");
             _res.Shutdown();
