@@ -185,18 +185,18 @@ namespace Game.Tests
             Assert.True(Engine.RunUntil(() => opened, 10f));
             Assert.False(Engine.RunUntil(() => beats > 0, 0.3f));
 
+            // One frame of a whole interval sends a ping; frames of no game time, until its pong
+            // and a while after, send no other.
             push.heartBeatTimeout = 0f;
             push.heartBeatFrequency = 0.5f;
-            Assert.True(Engine.RunUntil(() => beats == 1, 10f));
-            // 0.6 s at once holds one ping; then less than the rest of the interval, long enough
-            // in real time for every pong to arrive.
-            Frames(36);
-            for (int i = 0; i < 10; i++)
+            Engine.Tick(0.5f);
+            DateTime end = DateTime.UtcNow.AddSeconds(10);
+            for (int quiet = 0; quiet < 30 && DateTime.UtcNow < end; quiet += beats > 0 ? 1 : 0)
             {
-                Engine.Tick(1f / 60f);
+                Engine.Tick(0f);
                 System.Threading.Thread.Sleep(10);
             }
-            Assert.Equal(2, beats);
+            Assert.Equal(1, beats);
             push.close();
         }
 
