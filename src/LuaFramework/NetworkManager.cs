@@ -206,8 +206,8 @@ namespace LuaFramework {
                 message = message,
                 messageID = kUnknownMessageID,
                 callback = callback,
-                response = new Response { finished = false, tt = System.DateTime.MinValue },
-                tt = System.DateTime.MinValue
+                response = new Response { finished = false, receiveTime = System.DateTime.MinValue },
+                sendTime = System.DateTime.MinValue
             };
 
             if (requestIndex == -1) {
@@ -222,9 +222,9 @@ namespace LuaFramework {
         protected bool sendNextRequest () {
             if (connection != null && connection.isReady && requests.Count > 0) {
                 Request r = requests[0];
-                // The send time is stamped here. Together with the response's tt it gives the
+                // The send time is stamped here. Together with the response's receiveTime it gives the
                 // round trip used by getRequestAvgRTT.
-                r.tt = System.DateTime.UtcNow;
+                r.sendTime = System.DateTime.UtcNow;
                 r.messageID = connection.sendMessage(r.serviceName, r.message, false); // non-binary message
                 // A rejected send is marked finished right away so Update reports and removes it.
                 // True is still returned because a send was attempted.
@@ -451,7 +451,7 @@ namespace LuaFramework {
                             connectionError = null,
                             errorID = kNoErrorID,
                             message = message,
-                            tt = System.DateTime.UtcNow
+                            receiveTime = System.DateTime.UtcNow
                         };
                         found = true;
                     }
@@ -473,7 +473,7 @@ namespace LuaFramework {
                             connectionError = null,
                             errorID = errorID,
                             message = message,
-                            tt = System.DateTime.UtcNow
+                            receiveTime = System.DateTime.UtcNow
                         };
                         found = true;
                     }
@@ -655,11 +655,11 @@ namespace LuaFramework {
                     i--;
 
                     // Every finished request is counted, but only those with both timestamps add
-                    // time. Failure responses keep tt at its default of DateTime.MinValue. For
+                    // time. Failure responses keep receiveTime at its default of DateTime.MinValue. For
                     // example, one 0.2 s answer plus one failed request gives an average of 0.1 s.
                     _requestTotalCount ++;
-                    if (r.tt != System.DateTime.MinValue && r.response.tt != System.DateTime.MinValue) {
-                        _requestSumTime += (float)(r.response.tt - r.tt).TotalSeconds;
+                    if (r.sendTime != System.DateTime.MinValue && r.response.receiveTime != System.DateTime.MinValue) {
+                        _requestSumTime += (float)(r.response.receiveTime - r.sendTime).TotalSeconds;
                     }
                 }
             }
@@ -750,7 +750,7 @@ namespace LuaFramework {
             public uint messageID;
             public RequestCallback callback;
             public Response response;
-            public System.DateTime tt;
+            public System.DateTime sendTime;
 
             public bool isConnectionSuccess () {
                 if (response.finished) {
@@ -802,20 +802,20 @@ namespace LuaFramework {
         public delegate void RequestCallback (Request request, string message, uint errorID, System.Exception connectionError);
 
         /// <summary>
-        /// tt is the arrival time, set only for answers from the server.
+        /// receiveTime is the arrival time, set only for answers from the server.
         /// </summary>
         public struct Response {
             public bool finished;
             public System.Exception connectionError;
             public uint errorID;
             public string message;
-            public System.DateTime tt;
+            public System.DateTime receiveTime;
         }
 
         public class Notification {
             public string message;
         }
-        public delegate void NotificationCallback (NetworkManager manager, Notification notifiaction);
+        public delegate void NotificationCallback (NetworkManager manager, Notification notification);
         public event NotificationCallback notificationCallback;
     }
 }

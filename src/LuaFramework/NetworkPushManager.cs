@@ -226,7 +226,7 @@ namespace LuaFramework
             if (requests.Count > 0)
             {
                 Request request = requests[0];
-                request.tt = DateTime.UtcNow;
+                request.sendTime = DateTime.UtcNow;
                 // Stays kUnknownMessageID until this point. After it, the value is either the
                 // socket's message ID or kInvalidMessageID.
                 request.messageID = connection.sendMessage(request.serviceName, request.message);
@@ -477,7 +477,7 @@ namespace LuaFramework
                             connectionError = null,
                             errorID = 0,
                             message = message,
-                            tt = DateTime.UtcNow,
+                            receiveTime = DateTime.UtcNow,
                         };
 
                         duplicated = true;
@@ -511,7 +511,7 @@ namespace LuaFramework
                             connectionError = null,
                             errorID = errorID,
                             message = message,
-                            tt = DateTime.UtcNow,
+                            receiveTime = DateTime.UtcNow,
                         };
 
                         duplicated = true;
@@ -697,12 +697,12 @@ namespace LuaFramework
 
                     // stats
                     ++_requestTotalCount;
-                    // Aborted responses are rebuilt without tt, so it stays DateTime.MinValue.
+                    // Aborted responses are rebuilt without receiveTime, so it stays DateTime.MinValue.
                     // Such requests still raise _requestTotalCount but add no time to
                     // _requestSumTime.
-                    if (DateTime.MinValue != request.tt && DateTime.MinValue != request.response.tt)
+                    if (DateTime.MinValue != request.sendTime && DateTime.MinValue != request.response.receiveTime)
                     {
-                        _requestSumTime += (float)(request.response.tt - request.tt).TotalSeconds;
+                        _requestSumTime += (float)(request.response.receiveTime - request.sendTime).TotalSeconds;
                     }
                 }
             }
@@ -783,7 +783,7 @@ namespace LuaFramework
             public uint messageID;//消息ID可能为 kUnknownMessageID(请求尚未发送) 或 kInvalidMessageID(请求发送失败) 或 其他合法消息ID
             public RequestCallback callback;
             public Response response;
-            public DateTime tt;
+            public DateTime sendTime;
 
             /// <summary>
             /// A send that failed finishes with errorID 0 and an InvalidMessageException.
@@ -850,7 +850,7 @@ namespace LuaFramework
             public Exception connectionError;//connection error
             public uint errorID;//message error
             public string message;//response message
-            public DateTime tt;
+            public DateTime receiveTime;
         }
     }
 }
