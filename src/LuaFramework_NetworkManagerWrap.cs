@@ -171,7 +171,7 @@ public class LuaFramework_NetworkManagerWrap
 		int result;
 		try
 		{
-			// All five values are required. The timeout cannot be omitted.
+			// All five values are required. The queue index cannot be omitted.
 			LuaInterface.ToLua.CheckArgsCount(L, 5);
 			LuaFramework.NetworkManager networkManager = (LuaFramework.NetworkManager)LuaInterface.ToLua.CheckObject(L, 1, typeof(LuaFramework.NetworkManager));
 			string endPoint = LuaInterface.ToLua.CheckString(L, 2);
@@ -189,11 +189,10 @@ public class LuaFramework_NetworkManagerWrap
 				LuaInterface.LuaFunction func = LuaInterface.ToLua.ToLuaFunction(L, 4);
 				requestCallback = DelegateFactory.CreateDelegate(typeof(LuaFramework.NetworkManager.RequestCallback), func) as LuaFramework.NetworkManager.RequestCallback;
 			}
-			// The Lua number is truncated toward zero, so 2.9 becomes 2. The unit is whatever
-			// NetworkManager.sendRequest expects, and unlike request, this call takes the timeout
-			// from the caller.
-			int timeout = (int)LuaInterface.LuaDLL.luaL_checknumber(L, 5);
-			LuaFramework.NetworkManager.Request o = networkManager.sendRequest(endPoint, reqBuffer, requestCallback, timeout);
+			// The Lua number is truncated toward zero, so 2.9 becomes 2. Unlike request, this call
+			// takes the place in the queue from the caller (-1 appends).
+			int requestIndex = (int)LuaInterface.LuaDLL.luaL_checknumber(L, 5);
+			LuaFramework.NetworkManager.Request o = networkManager.sendRequest(endPoint, reqBuffer, requestCallback, requestIndex);
 			LuaInterface.ToLua.PushObject(L, o);
 			result = 1;
 		}
@@ -232,10 +231,10 @@ public class LuaFramework_NetworkManagerWrap
 		{
 			LuaInterface.ToLua.CheckArgsCount(L, 1);
 			LuaFramework.NetworkManager networkManager = (LuaFramework.NetworkManager)LuaInterface.ToLua.CheckObject(L, 1, typeof(LuaFramework.NetworkManager));
-			float num = networkManager.getRequestAvgRTT();
+			float rtt = networkManager.getRequestAvgRTT();
 			// The float is widened to double, so Lua may show float rounding, for example 0.1f
 			// prints as 0.100000001490116.
-			LuaInterface.LuaDLL.lua_pushnumber(L, (double)num);
+			LuaInterface.LuaDLL.lua_pushnumber(L, rtt);
 			result = 1;
 		}
 		catch (System.Exception e)
@@ -448,8 +447,8 @@ public class LuaFramework_NetworkManagerWrap
 			LuaFramework.NetworkManager networkManager = (LuaFramework.NetworkManager)obj;
 			// The float is widened to double for Lua. The unit is whatever NetworkManager uses for
 			// this field.
-			float i = networkManager.heartBeatFrequency;
-			LuaInterface.LuaDLL.lua_pushnumber(L, (double)i);
+			float heartBeatFrequency = networkManager.heartBeatFrequency;
+			LuaInterface.LuaDLL.lua_pushnumber(L, heartBeatFrequency);
 			result = 1;
 		}
 		catch (System.Exception e)
@@ -468,8 +467,8 @@ public class LuaFramework_NetworkManagerWrap
 		{
 			obj = LuaInterface.ToLua.ToObject(L, 1);
 			LuaFramework.NetworkManager networkManager = (LuaFramework.NetworkManager)obj;
-			float i = networkManager.heartBeatTimeout;
-			LuaInterface.LuaDLL.lua_pushnumber(L, (double)i);
+			float heartBeatTimeout = networkManager.heartBeatTimeout;
+			LuaInterface.LuaDLL.lua_pushnumber(L, heartBeatTimeout);
 			result = 1;
 		}
 		catch (System.Exception e)
@@ -528,8 +527,8 @@ public class LuaFramework_NetworkManagerWrap
 		{
 			obj = LuaInterface.ToLua.ToObject(L, 1);
 			LuaFramework.NetworkManager networkManager = (LuaFramework.NetworkManager)obj;
-			float i = networkManager.autoReconnectFrequency;
-			LuaInterface.LuaDLL.lua_pushnumber(L, (double)i);
+			float autoReconnectFrequency = networkManager.autoReconnectFrequency;
+			LuaInterface.LuaDLL.lua_pushnumber(L, autoReconnectFrequency);
 			result = 1;
 		}
 		catch (System.Exception e)
@@ -1101,11 +1100,11 @@ public class LuaFramework_NetworkManagerWrap
 			// The stack size is read before any checks, so one argument gives an unbound callback
 			// and two or more bind argument 2 as the self table. Arguments beyond the second are
 			// ignored.
-			int num = LuaInterface.LuaDLL.lua_gettop(L);
+			int count = LuaInterface.LuaDLL.lua_gettop(L);
 			// Argument 1 must be a Lua function. Anything else raises a Lua error before a
 			// delegate is created.
 			LuaInterface.LuaFunction func = LuaInterface.ToLua.CheckLuaFunction(L, 1);
-			if (num == 1)
+			if (count == 1)
 			{
 				System.Delegate obj = DelegateFactory.CreateDelegate(typeof(LuaFramework.NetworkManager.RequestCallback), func);
 				LuaInterface.ToLua.Push(L, obj);
@@ -1133,9 +1132,9 @@ public class LuaFramework_NetworkManagerWrap
 		int result;
 		try
 		{
-			int num = LuaInterface.LuaDLL.lua_gettop(L);
+			int count = LuaInterface.LuaDLL.lua_gettop(L);
 			LuaInterface.LuaFunction func = LuaInterface.ToLua.CheckLuaFunction(L, 1);
-			if (num == 1)
+			if (count == 1)
 			{
 				System.Delegate obj = DelegateFactory.CreateDelegate(typeof(LuaFramework.NetworkManager.ConnectionErrorCallback), func);
 				LuaInterface.ToLua.Push(L, obj);
@@ -1161,9 +1160,9 @@ public class LuaFramework_NetworkManagerWrap
 		int result;
 		try
 		{
-			int num = LuaInterface.LuaDLL.lua_gettop(L);
+			int count = LuaInterface.LuaDLL.lua_gettop(L);
 			LuaInterface.LuaFunction func = LuaInterface.ToLua.CheckLuaFunction(L, 1);
-			if (num == 1)
+			if (count == 1)
 			{
 				System.Delegate obj = DelegateFactory.CreateDelegate(typeof(LuaFramework.NetworkManager.ReconnectCallback), func);
 				LuaInterface.ToLua.Push(L, obj);
@@ -1189,9 +1188,9 @@ public class LuaFramework_NetworkManagerWrap
 		int result;
 		try
 		{
-			int num = LuaInterface.LuaDLL.lua_gettop(L);
+			int count = LuaInterface.LuaDLL.lua_gettop(L);
 			LuaInterface.LuaFunction func = LuaInterface.ToLua.CheckLuaFunction(L, 1);
-			if (num == 1)
+			if (count == 1)
 			{
 				System.Delegate obj = DelegateFactory.CreateDelegate(typeof(LuaFramework.NetworkManager.HeartBeatCallback), func);
 				LuaInterface.ToLua.Push(L, obj);
@@ -1217,9 +1216,9 @@ public class LuaFramework_NetworkManagerWrap
 		int result;
 		try
 		{
-			int num = LuaInterface.LuaDLL.lua_gettop(L);
+			int count = LuaInterface.LuaDLL.lua_gettop(L);
 			LuaInterface.LuaFunction func = LuaInterface.ToLua.CheckLuaFunction(L, 1);
-			if (num == 1)
+			if (count == 1)
 			{
 				System.Delegate obj = DelegateFactory.CreateDelegate(typeof(LuaFramework.NetworkManager.ConnectionCloseCallback), func);
 				LuaInterface.ToLua.Push(L, obj);
@@ -1245,9 +1244,9 @@ public class LuaFramework_NetworkManagerWrap
 		int result;
 		try
 		{
-			int num = LuaInterface.LuaDLL.lua_gettop(L);
+			int count = LuaInterface.LuaDLL.lua_gettop(L);
 			LuaInterface.LuaFunction func = LuaInterface.ToLua.CheckLuaFunction(L, 1);
-			if (num == 1)
+			if (count == 1)
 			{
 				System.Delegate obj = DelegateFactory.CreateDelegate(typeof(LuaFramework.NetworkManager.ConnectionOpenCallback), func);
 				LuaInterface.ToLua.Push(L, obj);
@@ -1273,9 +1272,9 @@ public class LuaFramework_NetworkManagerWrap
 		int result;
 		try
 		{
-			int num = LuaInterface.LuaDLL.lua_gettop(L);
+			int count = LuaInterface.LuaDLL.lua_gettop(L);
 			LuaInterface.LuaFunction func = LuaInterface.ToLua.CheckLuaFunction(L, 1);
-			if (num == 1)
+			if (count == 1)
 			{
 				System.Delegate obj = DelegateFactory.CreateDelegate(typeof(LuaFramework.NetworkManager.NotificationCallback), func);
 				LuaInterface.ToLua.Push(L, obj);
