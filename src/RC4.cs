@@ -7,32 +7,32 @@ public static class RC4
     public static byte[] Encrypt(byte[] pwd, byte[] data)
     {
         int a, i, j, k, tmp;
-        int[] box = new int[256];
-        int[] cipherBy = new int[256];
+        int[] keyBytes = new int[256];
+        int[] sbox = new int[256];
         byte[] cipher = new byte[data.Length];
 
         for (i = 0; i < 256; i++)
         {
-            box[i] = pwd[i % pwd.Length];
-            cipherBy[i] = i;
+            keyBytes[i] = pwd[i % pwd.Length];
+            sbox[i] = i;
         }
         for (i = j = 0; i < 256; i++)
         {
-            j = (j + cipherBy[i] + box[i]) % 256;
-            tmp = cipherBy[i];
-            cipherBy[i] = cipherBy[j];
-            cipherBy[j] = tmp;
+            j = (j + sbox[i] + keyBytes[i]) % 256;
+            tmp = sbox[i];
+            sbox[i] = sbox[j];
+            sbox[j] = tmp;
         }
         for (a = j = i = 0; i < data.Length; i++)
         {
             a++;
             a %= 256;
-            j += cipherBy[a];
+            j += sbox[a];
             j %= 256;
-            tmp = cipherBy[a];
-            cipherBy[a] = cipherBy[j];
-            cipherBy[j] = tmp;
-            k = cipherBy[((cipherBy[a] + cipherBy[j]) % 256)];
+            tmp = sbox[a];
+            sbox[a] = sbox[j];
+            sbox[j] = tmp;
+            k = sbox[((sbox[a] + sbox[j]) % 256)];
             cipher[i] = (byte)(data[i] ^ k);
         }
         return cipher;

@@ -88,23 +88,20 @@ namespace LuaFramework
 		}
 		private static int swapByteOrder(int value)
 		{
-			int result = (int)((255 & value >> 24) | (65280 & value >> 8) | (16711680 & value << 8) | (4278190080L & (long)value << 24));
-			return result;
+			return (int)((0xFF & value >> 24) | (0xFF00 & value >> 8) | (0xFF0000 & value << 8) | (0xFF000000L & (long)value << 24));
 		}
 		private static long swapByteOrder(long value)
 		{
-			ulong num = (ulong)value;
-			ulong result = 255uL & num >> 56 | (65280uL & num >> 40) | (16711680uL & num >> 24) | (4278190080uL & num >> 8) | (1095216660480uL & num << 8) | (280375465082880uL & num << 24) | (71776119061217280uL & num << 40) | (18374686479671623680uL & num << 56);
-			return (long)result;
+			ulong bits = (ulong)value;
+			return (long)(0xFFuL & bits >> 56 | (0xFF00uL & bits >> 40) | (0xFF0000uL & bits >> 24) | (0xFF000000uL & bits >> 8) | (0xFF00000000uL & bits << 8) | (0xFF0000000000uL & bits << 24) | (0xFF000000000000uL & bits << 40) | (0xFF00000000000000uL & bits << 56));
 		}
 		private static ushort swapByteOrder(ushort value)
 		{
-			return (ushort)(((int)(255 & value) << 8 & 65280) | (value >> 8 & 255));
+			return (ushort)(((0xFF & value) << 8 & 0xFF00) | (value >> 8 & 0xFF));
 		}
 		private static uint swapByteOrder(uint value)
 		{
-			uint result = (255u & value >> 24) | (65280u & value >> 8) | (16711680u & value << 8) | (4278190080u & value << 24);
-			return result;
+			return (0xFFu & value >> 24) | (0xFF00u & value >> 8) | (0xFF0000u & value << 8) | (0xFF000000u & value << 24);
 		}
 		private static double swapByteOrder(double value)
 		{
