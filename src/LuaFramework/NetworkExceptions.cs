@@ -1,9 +1,4 @@
 using System;
-using System.Net.Sockets;
-using System.Security.Cryptography;
-using System.Security.Cryptography.X509Certificates;
-
-using LuaInterface;
 
 namespace LuaFramework {
     public sealed class InvalidMessageException : Exception {
