@@ -80,7 +80,6 @@ public class ImageWWW : MonoBehaviour
                 {
                     image.color = imageColor;
                     image.texture = texture;
-                    texture = null;
                     if (imageWWWEnd != null)
                         imageWWWEnd();
                 }

@@ -828,9 +828,9 @@ public class ResourceManager : Manager
     return "00000000000000000000000000000000";
   }
 
-  protected Hash128 GetBundleHashVersion(string bunldeName)
+  protected Hash128 GetBundleHashVersion(string bundleName)
   {
-    return assetBundleManifest.GetAssetBundleHash(bunldeName);
+    return assetBundleManifest.GetAssetBundleHash(bundleName);
   }
 
   protected uint GetBundleCrc(string bundleName)
