@@ -23,9 +23,8 @@ public class LoadingView : Manager
 
     void Start()
     {
-        // Range with int arguments excludes the upper bound, so 0 to 4 covers the five tips. The 5
-        // must change if the list does.
-        tipsTxt.text = mTips[UnityEngine.Random.Range(0, 5)];
+        // Range with int arguments excludes the upper bound, so every tip can be picked.
+        tipsTxt.text = mTips[UnityEngine.Random.Range(0, mTips.Length)];
         StartCoroutine(loadScene());
     }
     IEnumerator loadScene()
