@@ -44,8 +44,6 @@ public class AnalyticMgr
         EVENT_USER_NAME//使用驗證身分
     };
 
-    private static Facebook.Unity.InitDelegate my;
-
 	public static void init()
     {
         Partytrack.start(0, "PARTYTRACK_APP_KEY");
