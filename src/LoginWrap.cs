@@ -267,17 +267,9 @@ public class LoginWrap {
         return _bindlogout;
     }
 
-    /// <summary>
-    /// ver starts empty, so this always returns AppConst.ClientVersion.
-    /// </summary>
     public static string GetClientVersion()
     {
-        string ver = string.Empty;
-        if(string.IsNullOrEmpty(ver))
-        {
-            ver = AppConst.ClientVersion;
-        }
-        return ver;
+        return AppConst.ClientVersion;
     }
 #endregion
 

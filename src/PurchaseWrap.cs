@@ -110,9 +110,8 @@ public class PurchaseWrap
     /// </summary>
     public static void pushReceiptInfo(ReceiptInfo infoStruct)
     {
-        string mKey = string.Empty;
+        string mKey = "google_reiceipt";
         string nowInfo = infoStruct.getString();
-		mKey = "google_reiceipt";
 
         string trueData = string.Empty;
 
@@ -143,9 +142,8 @@ public class PurchaseWrap
     /// </summary>
     public static string[] popReceiptInfo(string serverID,string roleID)
     {
-        string mKey = string.Empty;
+        string mKey = "google_reiceipt";
         string result = string.Empty;
-		mKey = "google_reiceipt";
                
         if (PlayerPrefs.HasKey(mKey))
         {
@@ -186,9 +184,8 @@ public class PurchaseWrap
     /// </summary>
     public static void eraseReceiptInfo(string _orderID)
     {
-        string mKey = string.Empty;
+        string mKey = "google_reiceipt";
         string result = string.Empty;
-		mKey = "google_reiceipt";
 
         if (PlayerPrefs.HasKey(mKey))
         {

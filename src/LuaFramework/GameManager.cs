@@ -175,9 +175,7 @@ namespace LuaFramework {
         
         public long GetTotalMemoryUsed()
         {
-            long memUsed = 0;
-            memUsed += GC.GetTotalMemory(false);
-            return memUsed;
+            return GC.GetTotalMemory(false);
         }
 
         public void PrintTotalMemoryUsed(){

@@ -336,10 +336,7 @@ namespace LuaFramework
         /// </summary>
         public string GetRouterUrl()
         {
-            string clientVersion = LoginWrap.GetClientVersion();
-            string routerUrl = AppConst.RouterUrl;
-            routerUrl = string.Format("{0}?v={1}", routerUrl, clientVersion);
-            return routerUrl;
+            return string.Format("{0}?v={1}", AppConst.RouterUrl, LoginWrap.GetClientVersion());
         }
 
         /// <summary>
