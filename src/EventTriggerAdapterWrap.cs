@@ -44,7 +44,7 @@ public class EventTriggerAdapterWrap
 		{
 			// Exactly one argument, a GameObject. Anything else raises a Lua error.
 			LuaInterface.ToLua.CheckArgsCount(L, 1);
-			UnityEngine.GameObject gameObject = (UnityEngine.GameObject)((object)LuaInterface.ToLua.CheckUnityObject(L, 1, typeof(UnityEngine.GameObject)));
+			UnityEngine.GameObject gameObject = (UnityEngine.GameObject)LuaInterface.ToLua.CheckUnityObject(L, 1, typeof(UnityEngine.GameObject));
 			EventTriggerAdapter obj = EventTriggerAdapter.Get(gameObject);
 			// The cast selects the UnityEngine.Object overload of Push.
 			LuaInterface.ToLua.Push(L, (UnityEngine.Object)obj);
@@ -678,14 +678,14 @@ public class EventTriggerAdapterWrap
 		int result;
 		try
 		{
-			int num = LuaInterface.LuaDLL.lua_gettop(L);
+			int count = LuaInterface.LuaDLL.lua_gettop(L);
 			// The first argument must be a function even when a self table follows, and with no
 			// arguments this check raises the error.
 			LuaInterface.LuaFunction func = LuaInterface.ToLua.CheckLuaFunction(L, 1);
 			// With exactly one argument the delegate calls the function alone. With two or more,
 			// the second must be a table, which is bound as self, and any further arguments are
 			// ignored.
-			if (num == 1)
+			if (count == 1)
 			{
 				System.Delegate d = DelegateFactory.CreateDelegate(typeof(EventTriggerAdapter.VoidDelegate), func);
 				LuaInterface.ToLua.Push(L, d);

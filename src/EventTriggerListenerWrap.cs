@@ -854,12 +854,12 @@ public class EventTriggerListenerWrap
 		int result;
 		try
 		{
-			int num = LuaDLL.lua_gettop(L);
+			int count = LuaDLL.lua_gettop(L);
 			LuaFunction func = ToLua.CheckLuaFunction(L, 1);
 			// With one argument, the delegate calls the function directly. With two, the second
 			// must be a table and is bound as self. Arguments past the second are ignored, and a
 			// call with none fails the function check.
-			if (num == 1)
+			if (count == 1)
 			{
 				Delegate d = DelegateFactory.CreateDelegate(typeof(EventTriggerListener.DragDelegate), func);
 				ToLua.Push(L, d);
@@ -885,10 +885,10 @@ public class EventTriggerListenerWrap
 		int result;
 		try
 		{
-			int num = LuaDLL.lua_gettop(L);
+			int count = LuaDLL.lua_gettop(L);
 			LuaFunction func = ToLua.CheckLuaFunction(L, 1);
 			// The rules are the same as for DragDelegate above, but the result is a VoidDelegate.
-			if (num == 1)
+			if (count == 1)
 			{
 				Delegate d = DelegateFactory.CreateDelegate(typeof(EventTriggerListener.VoidDelegate), func);
 				ToLua.Push(L, d);

@@ -791,9 +791,9 @@ public class LoginWrapWrap
 		int result;
 		try
 		{
-			int num = LuaDLL.lua_gettop(L);
+			int count = LuaDLL.lua_gettop(L);
 			LuaFunction func = ToLua.CheckLuaFunction(L, 1);
-			if (num == 1)
+			if (count == 1)
 			{
 				Delegate arg = DelegateFactory.CreateDelegate(typeof(LoginWrap.LoginResultSuccess), func);
 				ToLua.Push(L, arg);
@@ -819,9 +819,9 @@ public class LoginWrapWrap
 		int result;
 		try
 		{
-			int num = LuaDLL.lua_gettop(L);
+			int count = LuaDLL.lua_gettop(L);
 			LuaFunction func = ToLua.CheckLuaFunction(L, 1);
-			if (num == 1)
+			if (count == 1)
 			{
 				Delegate arg = DelegateFactory.CreateDelegate(typeof(LoginWrap.LoginResultFail), func);
 				ToLua.Push(L, arg);
@@ -847,9 +847,9 @@ public class LoginWrapWrap
 		int result;
 		try
 		{
-			int num = LuaDLL.lua_gettop(L);
+			int count = LuaDLL.lua_gettop(L);
 			LuaFunction func = ToLua.CheckLuaFunction(L, 1);
-			if (num == 1)
+			if (count == 1)
 			{
 				Delegate arg = DelegateFactory.CreateDelegate(typeof(LoginWrap.LogOutResultSuccess), func);
 				ToLua.Push(L, arg);
@@ -875,9 +875,9 @@ public class LoginWrapWrap
 		int result;
 		try
 		{
-			int num = LuaDLL.lua_gettop(L);
+			int count = LuaDLL.lua_gettop(L);
 			LuaFunction func = ToLua.CheckLuaFunction(L, 1);
-			if (num == 1)
+			if (count == 1)
 			{
 				Delegate arg = DelegateFactory.CreateDelegate(typeof(LoginWrap.LogOutResultFail), func);
 				ToLua.Push(L, arg);
@@ -903,9 +903,9 @@ public class LoginWrapWrap
 		int result;
 		try
 		{
-			int num = LuaDLL.lua_gettop(L);
+			int count = LuaDLL.lua_gettop(L);
 			LuaFunction func = ToLua.CheckLuaFunction(L, 1);
-			if (num == 1)
+			if (count == 1)
 			{
 				Delegate arg = DelegateFactory.CreateDelegate(typeof(LoginWrap.BindResultSuccess), func);
 				ToLua.Push(L, arg);
@@ -931,9 +931,9 @@ public class LoginWrapWrap
 		int result;
 		try
 		{
-			int num = LuaDLL.lua_gettop(L);
+			int count = LuaDLL.lua_gettop(L);
 			LuaFunction func = ToLua.CheckLuaFunction(L, 1);
-			if (num == 1)
+			if (count == 1)
 			{
 				Delegate arg = DelegateFactory.CreateDelegate(typeof(LoginWrap.BindResultFail), func);
 				ToLua.Push(L, arg);

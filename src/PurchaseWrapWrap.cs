@@ -42,10 +42,10 @@ public class PurchaseWrapWrap
 		int result;
 		try
 		{
-			int num = LuaDLL.lua_gettop(L);
+			int count = LuaDLL.lua_gettop(L);
 			// Only the zero-argument form is accepted; any extra argument raises a Lua error
 			// instead of being ignored.
-			if (num == 0)
+			if (count == 0)
 			{
 				PurchaseWrap obj = new PurchaseWrap();
 				ToLua.PushObject(L, obj);
@@ -393,11 +393,11 @@ public class PurchaseWrapWrap
 		int result;
 		try
 		{
-			int num = LuaDLL.lua_gettop(L);
+			int count = LuaDLL.lua_gettop(L);
 			LuaFunction func = ToLua.CheckLuaFunction(L, 1);
 			// With one argument the function is called as is. With a second argument, that table
 			// is bound as self so the callback can be a method.
-			if (num == 1)
+			if (count == 1)
 			{
 				Delegate arg = DelegateFactory.CreateDelegate(typeof(PurchaseWrap._InitPurchaseCallBack), func);
 				ToLua.Push(L, arg);
@@ -423,9 +423,9 @@ public class PurchaseWrapWrap
 		int result;
 		try
 		{
-			int num = LuaDLL.lua_gettop(L);
+			int count = LuaDLL.lua_gettop(L);
 			LuaFunction func = ToLua.CheckLuaFunction(L, 1);
-			if (num == 1)
+			if (count == 1)
 			{
 				Delegate arg = DelegateFactory.CreateDelegate(typeof(PurchaseWrap._FailPay), func);
 				ToLua.Push(L, arg);
@@ -451,9 +451,9 @@ public class PurchaseWrapWrap
 		int result;
 		try
 		{
-			int num = LuaDLL.lua_gettop(L);
+			int count = LuaDLL.lua_gettop(L);
 			LuaFunction func = ToLua.CheckLuaFunction(L, 1);
-			if (num == 1)
+			if (count == 1)
 			{
 				Delegate arg = DelegateFactory.CreateDelegate(typeof(PurchaseWrap._ConfirmPay), func);
 				ToLua.Push(L, arg);

@@ -94,8 +94,8 @@ public class UIMultiScrollerWrap
 			UIMultiScroller uIMultiScroller = (UIMultiScroller)ToLua.CheckObject(L, 1, typeof(UIMultiScroller));
 			// The cast truncates the Lua number toward zero: 3.9 becomes 3 and -1.5 becomes -1. A
 			// non-number raises a Lua error from luaL_checknumber.
-			int num = (int)LuaDLL.luaL_checknumber(L, 2);
-			uIMultiScroller.Init(num);
+			int dataCount = (int)LuaDLL.luaL_checknumber(L, 2);
+			uIMultiScroller.Init(dataCount);
 			// No results are pushed back to Lua.
 			result = 0;
 		}
@@ -116,8 +116,8 @@ public class UIMultiScrollerWrap
 		{
 			ToLua.CheckArgsCount(L, 2);
 			UIMultiScroller uIMultiScroller = (UIMultiScroller)ToLua.CheckObject(L, 1, typeof(UIMultiScroller));
-			int num = (int)LuaDLL.luaL_checknumber(L, 2);
-			uIMultiScroller.Fresh(num);
+			int dataCount = (int)LuaDLL.luaL_checknumber(L, 2);
+			uIMultiScroller.Fresh(dataCount);
 			result = 0;
 		}
 		catch (Exception e)
@@ -154,8 +154,8 @@ public class UIMultiScrollerWrap
 		{
 			ToLua.CheckArgsCount(L, 2);
 			UIMultiScroller uIMultiScroller = (UIMultiScroller)ToLua.CheckObject(L, 1, typeof(UIMultiScroller));
-			int num = (int)LuaDLL.luaL_checknumber(L, 2);
-			uIMultiScroller.AddItem(num);
+			int index = (int)LuaDLL.luaL_checknumber(L, 2);
+			uIMultiScroller.AddItem(index);
 			result = 0;
 		}
 		catch (Exception e)
@@ -173,8 +173,8 @@ public class UIMultiScrollerWrap
 		{
 			ToLua.CheckArgsCount(L, 2);
 			UIMultiScroller uIMultiScroller = (UIMultiScroller)ToLua.CheckObject(L, 1, typeof(UIMultiScroller));
-			int num = (int)LuaDLL.luaL_checknumber(L, 2);
-			uIMultiScroller.DelItem(num);
+			int index = (int)LuaDLL.luaL_checknumber(L, 2);
+			uIMultiScroller.DelItem(index);
 			result = 0;
 		}
 		catch (Exception e)
@@ -759,11 +759,11 @@ public class UIMultiScrollerWrap
 		int result;
 		try
 		{
-			int num = LuaDLL.lua_gettop(L);
+			int count = LuaDLL.lua_gettop(L);
 			LuaFunction func = ToLua.CheckLuaFunction(L, 1);
 			// With one argument, the delegate calls the function directly. With a second table
 			// argument, that table is bound as self for method-style handlers.
-			if (num == 1)
+			if (count == 1)
 			{
 				Delegate d = DelegateFactory.CreateDelegate(typeof(UIMultiScroller.VoidDelegate), func);
 				ToLua.Push(L, d);
