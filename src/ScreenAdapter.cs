@@ -11,21 +11,18 @@ public class ScreenAdapter : MonoBehaviour
         float designWidth = 960.0f;
         float designHeight = 640.0f;
 
-        float currectWidth = 0;
-        float currentHeight = 0;
+        float currentWidth = Screen.width;
+        float currentHeight = Screen.height;
         float ratio = 0;
 
-        currectWidth = Screen.width;
-        currentHeight = Screen.height;
-
-        float baseRaot = designWidth / designHeight;
-        float currentRaot = currectWidth / currentHeight;
+        float baseRatio = designWidth / designHeight;
+        float currentRatio = currentWidth / currentHeight;
 
         // Design ratio is 960/640 = 1.5. At 1024x768, 1.33 is narrower, so ratio is 1.125 and
         // width is matched. At 1920x1080, 1.78 leaves ratio at 0 and height is matched.
-        if (currentRaot < baseRaot)
+        if (currentRatio < baseRatio)
         {
-            ratio = baseRaot / currentRaot;
+            ratio = baseRatio / currentRatio;
         }
 
         CanvasScaler cs= transform.GetComponent<CanvasScaler>();
