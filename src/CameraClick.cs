@@ -9,7 +9,6 @@ public class CameraClick : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
         RaycastHit hit;
-        hit = new RaycastHit();
         for(int i=0;i<Input.touchCount;i++)
         {
 
