@@ -24,9 +24,6 @@ public class ImageRaycastFilter : MonoBehaviour, ICanvasRaycastFilter
     }
     void Update()
     {
-        Vector3 p = Input.mousePosition;
-
-        Vector2 cvsp = RectTransformUtility.WorldToScreenPoint(Camera.main, p);
     }
 
 
@@ -45,12 +42,11 @@ public class ImageRaycastFilter : MonoBehaviour, ICanvasRaycastFilter
         {
             return true;
         }
-        Vector2 localPositionclip;
+        Vector2 local;
 
 
 
-        RectTransformUtility.ScreenPointToLocalPointInRectangle(image.rectTransform, screenPoint, eventCamera, out localPositionclip);
-        var local = localPositionclip;
+        RectTransformUtility.ScreenPointToLocalPointInRectangle(image.rectTransform, screenPoint, eventCamera, out local);
 
         // Shifts the origin from the pivot to the bottom-left corner. With pivot 0.5 and width
         // 200, local x -100 becomes 0.

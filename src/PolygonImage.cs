@@ -39,9 +39,7 @@ public class PolygonImage : BaseMeshEffect
         // The quad is dropped so only the sprite's own outline geometry is emitted below.
         vh.Clear();
 
-        int vertCount;
-
-        vertCount = sprite.vertices.Length;
+        int vertCount = sprite.vertices.Length;
         var vertices = sprite.vertices;
         float ppu = sprite.pixelsPerUnit;
 
@@ -58,9 +56,8 @@ public class PolygonImage : BaseMeshEffect
             vh.AddVert(new Vector2(bottomLeft.x + pixel.x / sprite.rect.width * size.x, bottomLeft.y + pixel.y / sprite.rect.height * size.y), color, uv[i]);
         }
 
-        vertCount = sprite.triangles.Length;
         var triangles = sprite.triangles;
-        for (int i = 0; i < vertCount; i = i + 3)
+        for (int i = 0; i < triangles.Length; i = i + 3)
         {
             // Indices come in groups of three, one triangle each.
             vh.AddTriangle(triangles[i], triangles[i + 1], triangles[i + 2]);
